@@ -119,7 +119,7 @@ public static class AddOnDataManager
 		POP_SALE.m_lstSaleWnd = new List<string> ();
 		WND_NOTICE.m_lstNoticeWnd = new List<int> ();
 
-		// The language is captured from the device at reset time, not stored per save.
+		// The language is captured from the device at reset time; a loaded save replaces it.
 		nLANGUAGE = Application.systemLanguage;
 
 

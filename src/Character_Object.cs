@@ -26,6 +26,9 @@ public class Character_Object : MonoBehaviour {
 	// Request & Event
 
 	public void Req_Activate_Ctrl(int Num){
+		Load_Icon(Num);
+		m_aniCharacter.enabled = true;
+		gameObject.SetActive(true);
 	}
 
 	public void Req_Deactivate_Ctrl(){

@@ -117,7 +117,7 @@ public class GUIManager : MonoBehaviour {
             // Called even when the viewer is inactive, before the page check.
             m_cObjectViewGUI_Ctrl.Req_BackKey( );
 
-            if ( DataManager.m_nPageGUI != DataManager.PAGE_TYPE.NONE ) {
+            if ( DataManager.m_nPageGUI != Enum.PAGE_GUI.NONE ) {
                 m_cMainGUI_Ctrl.Evt_Btn_PageClose( );
                 return;
             }
@@ -212,7 +212,7 @@ public class GUIManager : MonoBehaviour {
 
     public void Req_AdWarningWnd() {
         // Any open page is closed first so the warning window sits over the main screen.
-        if ( DataManager.m_nPageGUI != DataManager.PAGE_TYPE.NONE ) {
+        if ( DataManager.m_nPageGUI != Enum.PAGE_GUI.NONE ) {
             m_cMainGUI_Ctrl.Evt_Btn_PageClose( );
         }
 
@@ -251,7 +251,7 @@ public class GUIManager : MonoBehaviour {
                 break;
         }
 
-        if ( DataManager.m_nPageGUI != DataManager.PAGE_TYPE.NONE ) {
+        if ( DataManager.m_nPageGUI != Enum.PAGE_GUI.NONE ) {
             m_cMainGUI_Ctrl.Evt_Btn_PageClose( );
         }
 

@@ -218,13 +218,13 @@ public class GUI_Update_Ctrl : MonoBehaviour {
         // Hunting, startup and the main upgrade page change points without the point sound.
         if (DataManager.Point_Data.nGold_Point != m_stPoint_Temp.nGold_Point || DataManager.Point_Data.nAbrasive_Point != m_stPoint_Temp.nAbrasive_Point)
         {
-            if (DataManager.m_nGameState == DataManager.GAME_STATE.INIT ||
+            if (DataManager.m_nGameState == DataManager.GAME_STATE.TITLE ||
                 DataManager.m_nGameState == DataManager.GAME_STATE.HUNT)
             {
                 return;
             }
             else if (DataManager.m_nGameState == DataManager.GAME_STATE.SWORD_UPGRADE
-                && DataManager.m_nPageGUI == DataManager.PAGE_GUI.PAGE_MAIN)
+                && DataManager.m_nPageGUI == Enum.PAGE_GUI.NONE)
             {
                 return;
             }

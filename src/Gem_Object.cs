@@ -131,7 +131,7 @@ public class Gem_Object : MonoBehaviour
         // Gui Check
         if (UICamera.hoveredObject != null)
         {
-            if (UICamera.hoveredObject.gameObject.tag == "GUI" || DataManager.m_nPageGUI != DataManager.PAGE_GUI.NONE)
+            if (UICamera.hoveredObject.gameObject.tag == "GUI" || DataManager.m_nPageGUI != Enum.PAGE_GUI.NONE)
                 return;
         }
         

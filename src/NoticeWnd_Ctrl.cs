@@ -44,6 +44,10 @@ public class NoticeWnd_Ctrl : MonoBehaviour
 	// Req Activate Wnd
 	public void Req_Activate_NoticeWnd()
 	{
+		if(Set_Notice_GUI_SWORD() == true || Set_Notice_GUI_JEWEL() == true)
+		{
+			gameObject.SetActive(true);
+		}
 	}
 
 	// Btn Event - Done

@@ -49,12 +49,12 @@ public class ObjectViewGUI_Ctrl : MonoBehaviour {
 	// ========================================
 	public void Req_Activate_Ctrl( string strName, string strImagPath, Enum.LIBRARY LibKind ) {
 		
-        // Opening is refused while the sale window is up or when the current page is not the gacha
+        // Opening is refused while the sale window is up or when the current page is not the main
         // page.
         if( SaleWnd_Ctrl.instance.gameObject.active == true )
             return;
 
-        if (DataManager.m_nPageGUI != Enum.PAGE.GACHA)
+        if (DataManager.m_nPageGUI != Enum.PAGE_GUI.NONE)
             return;
 
         // Every stat label is hidden first so that labels left from a previous sword or jewel

@@ -225,7 +225,7 @@ public class Player_Object : MonoBehaviour
             case ANI_STATE.DEFENSE:
             {
                 // Sword Hite Effect 업데이트 
-                m_cEffectManager.Req_Create_Effect_POS(EffectManager.EFFECT.DEFFENCE, new Vector3(transform.localPosition.x + m_fEffectOffset_X, transform.localPosition.y + 0.7f) );
+                m_cEffectManager.Req_Create_Effect_POS(EffectManager.EFFECT.DEFENCE_HIT, new Vector3(transform.localPosition.x + m_fEffectOffset_X, transform.localPosition.y + 0.7f) );
 
                 // Slash Sound
                 m_cSound_Manager.Req_Play_Sound(Enum.SOUND.DEFENCE);
@@ -272,7 +272,7 @@ public class Player_Object : MonoBehaviour
                 Activate_AniClip(ANI_STATE.DAMAGE);
 
                 // 이펙트
-                m_cEffectManager.Req_Create_Effect_POS(EffectManager.EFFECT.SWORD_HEAVY_DEFFENCE, new Vector3(transform.localPosition.x + m_fEffectOffset_X, transform.localPosition.y));
+                m_cEffectManager.Req_Create_Effect_POS(EffectManager.EFFECT.SWORD_HEAVY_HIT, new Vector3(transform.localPosition.x + m_fEffectOffset_X, transform.localPosition.y));
 
                 // PVP Damage 갱신
                 PVPDataManager.Update_PVP_Damage(m_nManKind, Enum.ACTION.ACT_DEFENSE);

@@ -75,7 +75,7 @@ public class SaleWnd_Ctrl : MonoBehaviour
     /// </summary>
     public void Req_Activate_SaleWnd()
     {
-        if (this.gameObject.active || ObjectViewGUI_Ctrl.instance.gameObject.active || DataManager.m_nPageGUI != DataManager.GUI_Page.MAIN) { return; }
+        if (this.gameObject.active || ObjectViewGUI_Ctrl.instance.gameObject.active || DataManager.m_nPageGUI != Enum.PAGE_GUI.NONE) { return; }
         if (DataManager.m_nGameState != DataManager.GAME_STATE.SWORD_UPGRADE && DataManager.m_nGameState != DataManager.GAME_STATE.GEM_UPGRADE) { return; }
 
         Set_Sale_GUI();

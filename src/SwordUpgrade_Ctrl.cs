@@ -87,7 +87,7 @@ public class SwordUpgrade_Ctrl : MonoBehaviour {
 
 		// Taps over a "GUI"-tagged object, or taps made on any page but the lobby, do not hammer.
 		if(UICamera.hoveredObject != null)
-		if(UICamera.hoveredObject.gameObject.tag == "GUI" || DataManager.m_nPageGUI != Enum.GUI_PAGE.LOBBY)
+		if(UICamera.hoveredObject.gameObject.tag == "GUI" || DataManager.m_nPageGUI != Enum.PAGE_GUI.NONE)
 		{
 			return;
 		}

@@ -1,0 +1,13 @@
+namespace Enum{
+	public enum ACTION{
+		NONE,
+		ACT_MOVE_FORWARD,
+		ACT_MOVE_BACKWARD,
+		ACT_ATTACK,
+		ACT_HEAVY_ATTACK,
+		ACT_DEFENSE,
+		ACT_DELAY,
+		ACT_VICTORY,
+		ACT_DEFEAT
+	}
+}

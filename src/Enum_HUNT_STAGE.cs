@@ -1,0 +1,7 @@
+namespace Enum{
+	public enum HUNT_STAGE{
+		NONE,
+		HUNT,
+		BOSS
+	}
+}

@@ -1,0 +1,7 @@
+namespace Enum{
+	public enum LIBRARY{
+		SWORD,
+		JEWEL,
+		MONSTER
+	}
+}

@@ -1,0 +1,7 @@
+namespace Enum{
+	public enum MAN_KIND{
+		PLAYER,
+		ENEMY,
+		YOU = PLAYER
+	}
+}

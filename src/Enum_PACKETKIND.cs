@@ -1,0 +1,6 @@
+namespace Enum{
+	public enum PACKETKIND{
+		INFORMATION,
+		ACTION
+	}
+}

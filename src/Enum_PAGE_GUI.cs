@@ -1,0 +1,14 @@
+namespace Enum{
+	public enum PAGE_GUI{
+		NONE,
+		QUEST,
+		STAGE,
+		SWORD_INCREASE,
+		SKILL_INCREASE,
+		EQUIPMENT,
+		SHOP,
+		SETUP,
+		LIBRARY,
+		REWARD
+	}
+}

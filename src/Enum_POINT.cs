@@ -1,0 +1,6 @@
+namespace Enum{
+	public enum POINT{
+		GOLD,
+		ABRASIVE
+	}
+}

@@ -1,0 +1,17 @@
+namespace Enum{
+	public enum REWARD_ITEM{
+		SWORD_LV_10,
+		SWORD_LV_15,
+		SWORD_LV_20,
+		SWORD_LV_25,
+		SWORD_LV_30,
+		SWORD_LV_40,
+		SWORD_LV_50,
+		JEWEL_LV_5,
+		JEWEL_LV_7,
+		JEWEL_LV_10,
+		JEWEL_LV_13,
+		JEWEL_LV_15,
+		JEWEL_LV_17
+	}
+}

@@ -1,0 +1,12 @@
+namespace Enum{
+	public enum REWARD_KIND{
+		NONE,
+		GOLD,
+		ABRASIVE,
+		EQUIPMENT,
+		SWORD_UPGRADE,
+		SWORD_DURATION,
+		JEWEL_COPY,
+		JEWEL_CAPACITY
+	}
+}

@@ -1,0 +1,7 @@
+namespace Enum{
+	public enum SWORD_UPGRADE{
+		NORMAL,
+		EXP_BUF,
+		AUTO
+	}
+}

@@ -1,0 +1,4 @@
+namespace ServerInfo{
+	public class SERVER_INFO{
+	}
+}

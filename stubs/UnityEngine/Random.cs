@@ -1,0 +1,13 @@
+// Stand-in for the Unity engine: Random (int ranges exclude the maximum, float ranges include it).
+namespace UnityEngine
+{
+	public static class Random
+	{
+		static readonly System.Random s_Random = new System.Random();
+
+		public static int Range(int min, int max) { return max <= min ? min : s_Random.Next(min, max); }
+		public static float Range(float min, float max) { return min + (float)s_Random.NextDouble() * (max - min); }
+		public static int RandomRange(int min, int max) { return Range(min, max); }
+		public static float RandomRange(float min, float max) { return Range(min, max); }
+	}
+}
