@@ -13,7 +13,7 @@ namespace UnityEngine
 		internal static readonly List<GameObject> s_Objects = new List<GameObject>();
 		static readonly List<Invocation> s_Invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, double>> s_Destroys = new List<KeyValuePair<Object, double>>();
-		static readonly Dictionary<(Type, string), MethodInfo> s_Methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
 		static double s_DeviceTime, s_GameTime;
 		static long s_Frame;
 		static Touch? s_NextTouch;
@@ -182,11 +182,11 @@ namespace UnityEngine
 
 		static MethodInfo FindMethod(Type type, string name, int argCount)
 		{
-			if (s_Methods.TryGetValue((type, name), out MethodInfo found)) return found;
+			if (s_Methods.TryGetValue((type, name, argCount), out MethodInfo found)) return found;
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
 				foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 					if (m.Name == name && m.GetParameters().Length == argCount) { found = m; break; }
-			s_Methods[(type, name)] = found;
+			s_Methods[(type, name, argCount)] = found;
 			return found;
 		}
 

@@ -38,10 +38,10 @@ namespace UnityEngine
 			if (!wasActive && activeInHierarchy) EngineHost.AwakeTree(this);
 		}
 
-		// Finds a component of the type or of a subclass.
 		// Sets the flag without waking anything (Instantiate wakes the copy when it is complete).
 		internal void SetActiveSilently(bool value) { m_Active = value; }
 
+		// Finds a component of the type or of a subclass.
 		public T GetComponent<T>()
 		{
 			foreach (Component c in m_Components)

@@ -1,7 +1,7 @@
 // Stand-in for the Unity engine: Input, Touch, TouchPhase, KeyCode (fed by EngineHost.SetTouch / PressKey).
 namespace UnityEngine
 {
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began = 0, Moved = 1, Ended = 3 }
 
 	public enum KeyCode { Escape = 27 }
 

@@ -35,7 +35,6 @@ namespace UnityEngine
 	public class LineRenderer : Renderer
 	{
 		List<Vector3> m_Positions = new List<Vector3>();
-		float m_StartWidth = 1f, m_EndWidth = 1f;
 
 		public int positionCount
 		{
@@ -50,10 +49,7 @@ namespace UnityEngine
 		public void SetPosition(int index, Vector3 position) { if (index >= 0 && index < m_Positions.Count) m_Positions[index] = position; }
 		public Vector3 GetPosition(int index) { return index >= 0 && index < m_Positions.Count ? m_Positions[index] : new Vector3(0f, 0f, 0f); }
 
-		public void SetWidth(float start, float end)
-		{
-			m_StartWidth = start;
-			m_EndWidth = end;
-		}
+		// Only drawing would use the width.
+		public void SetWidth(float start, float end) { }
 	}
 }
