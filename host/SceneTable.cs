@@ -11,17 +11,20 @@ public static class SceneTable
         // Objects of their own kind, and what the code expects beside them.
         ["IGAWBootstrap"] = "name IGAWPlugin",                  // IGAWBootstrap.Setup finds it by this name
         ["Buff_Object"] = "own",                                // six buffs on the main GUI
-        ["Player_Object"] = "own",                              // PvP player and enemy
+        ["Player_Object"] = "own; anim PVP_Normal_Ani",         // PvP player and enemy; their clips call them
+        ["Player_Object.m_animCharacter"] = "on this",
+        ["PVP_Ctrl.m_cEnemy_Object"] = "rot 0 180 0",                 // faces the player: its own x axis points left
         ["BossBody_Object"] = "own; add CircleCollider2D",      // bosses 4 and 5
+        ["Boss_Ctrl_1 Boss_Ctrl_3"] = "inactive",                 // shown by Req_Activate_Ctrl only: the throws tell both of them
         ["BossWeak_Object"] = "add CircleCollider2D",
         ["BossThrow_Object"] = "add CircleCollider2D",
         ["BossFire_Object"] = "add CircleCollider2D SpriteRenderer",
         ["CutSecne_Object"] = "add Animator",
-        ["Gem_Object"] = "tag GEM; add CircleCollider2D",
-        ["GemHole_Object"] = "tag GEM_HOLE; add CircleCollider2D",
+        ["Gem_Object"] = "tag GEM; add CircleCollider2D; radius 0.2",           // gems 0.5 apart on the board
+        ["GemHole_Object"] = "tag GEM_HOLE; add CircleCollider2D; radius 0.25",  // an equipped gem's 0.5 reach finds its hole only
         ["Enemy_Object"] = "add Animator",
         ["Boss_ScrollItem"] = "tag BOSS_SELECT",
-        ["Get_Point_Effect"] = "add Animator",
+        ["Get_Point_Effect"] = "add Animator; anim Get_Point_Ani",
         ["*.m_MainCamera"] = "shared MainCamera; tag MainCamera",
         ["*.m_NGUICamera"] = "shared NGUICamera",
         ["BossThrow_Object.m_rdObject"] = "on this",
@@ -33,6 +36,11 @@ public static class SceneTable
         ["Gem_Ctrl.m_arrGem_Hole"] = "len 5; pos -1.6 -3 0.8 0",
         ["Hunt_ScrollItem.m_arrBtnStage"] = "len 4",
         ["StoryGUI_Ctrl.m_arrCutScenes"] = "len 4",
+        ["StoryGUI_Ctrl.m_arrCutScenes[0]"] = "len 4; anim CutScene_1_Ani",
+        ["StoryGUI_Ctrl.m_arrCutScenes[1]"] = "anim CutScene_2_Ani",
+        ["StoryGUI_Ctrl.m_arrCutScenes[2]"] = "anim CutScene_3_Ani",
+        ["StoryGUI_Ctrl.m_arrCutScenes[3]"] = "anim CutScene_4_Ani",
+        ["EffectManager.m_arrEffects[0] m_arrEffects[1] m_arrEffects[2] m_arrEffects[24] m_arrEffects[25]"] = "len 32; add Effect_Destroyer ParticleSystem; anim Hammer_Hit_Ani",
         ["TutorialWnd_Ctrl.m_arrHelpWnds"] = "len 4",
         ["TutorialWnd_Ctrl.m_arrLbClose"] = "len 4; under m_arrHelpWnds",
         ["Boss_Ctrl_4.m_arrBossWeak"] = "len 2",
@@ -51,6 +59,19 @@ public static class SceneTable
         ["Attack_Ctrl.m_objAttackSkillLine_Org"] = "add AttackSkillLine_Object",
         ["AttackSkillLine_Object.m_LineAttackSkill"] = "tag ATTACK",
         ["AttackSkillLine_Object.m_LineColliderSkill"] = "on m_LineAttackSkill",
+
+        // Animation clips (the animation assets): length and the events each calls on its animator's object.
+        ["clip PVP_Normal_Ani"] = "len 1; at 1 Evt_AniNomalState",
+        ["clip PVP_Attack_Ani"] = "len 0.5; at 0.1 Evt_Ani_Attack_Sound; at 0.3 Evt_Ani_Attack; at 0.5 Evt_AniEnd",
+        ["clip PVP_HeavyAttack_Ani"] = "len 0.8; at 0.3 Evt_Ani_HeavyAttack_Sound; at 0.5 Evt_Ani_HeavyAttack; at 0.8 Evt_AniEnd",
+        ["clip PVP_Damage_Ani"] = "len 0.3; at 0.3 Evt_AniEnd",
+        ["clip PVP_Delay_Ani"] = "len 0.5; at 0.5 Evt_AniEnd",
+        ["clip CutScene_1_Ani"] = "len 2; at 0.5 Evt_Sound_Hammer_Hit; at 2 Evt_CutScene_End",
+        ["clip CutScene_2_Ani"] = "len 2; at 0.5 Evt_Sound_Explo; at 2 Evt_CutScene_End",
+        ["clip CutScene_3_Ani"] = "len 2; at 0.5 Evt_Sound_OOPS; at 2 Evt_CutScene_End",
+        ["clip CutScene_4_Ani"] = "len 2; at 2 Evt_CutScene_End",
+        ["clip Get_Point_Ani"] = "len 0.5; at 0.5 Evt_Effect_End",
+        ["clip Hammer_Hit_Ani"] = "len 0.3; at 0.1 Evt_HitHammer",
 
         // Templates the code clones.
         ["Gem_Ctrl.m_cGemObject_Org"] = "prefab",
@@ -106,7 +127,8 @@ public static class SceneTable
         ["BossGUI_Ctrl.m_LbGoldCnt m_LbAbrasiveCnt m_objtex_Win m_objtex_Lose"] = "under m_objWnd_StageClear",
         ["BossGUI_Ctrl.m_LbMsgQuit m_LbBtnOK m_LbBtnNo"] = "under m_objWnd_StageClose",
         ["BossGUI_Ctrl.m_LbRule"] = "under m_objMsg_Rule",
-        ["PVPGUI_Ctrl.m_LbGoldCnt m_LbAbrasiveCnt m_texWin m_texLose"] = "under m_objWnd_StageClear",
+        ["PVPGUI_Ctrl.m_LbGoldCnt m_LbAbrasiveCnt m_texWin m_texLose m_LbBattleEnd m_LbBtnDone"] = "under m_objWnd_StageClear",
+        ["PVPGUI_Ctrl.m_LbMatching m_LbMatching_2"] = "under m_objWnd_FindPlayer",
         ["PVPGUI_Ctrl.m_LbMsgQuit m_LbBtnOK m_LbBtnNo"] = "under m_objWnd_StageClose",
         ["PVPGUI_Ctrl.m_LbMsgHelp"] = "under m_objMsg_Rule",
         ["PVPGUI_Ctrl.m_btnMove_F m_btnMove_B m_btnDefence m_btnAttack m_btnAttackHeavy"] = "under m_objPlayGUI",

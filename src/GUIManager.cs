@@ -220,6 +220,7 @@ public class GUIManager : MonoBehaviour {
     }
 
     public void Req_Reset_Language() {
+        Init_Language( );
         m_cMainGUI_Ctrl.Init_Language( );
         m_cMainGUI_Ctrl.Reset_Language( );
         m_cSwordGUI_Ctrl.Init_Language( );

@@ -289,10 +289,6 @@ public class IncreaseSword_ScrollItem : MonoBehaviour {
 			break;
 		}
 
-		// This report runs on every refresh, not only on purchase, so each redraw also sends a buy
-		// report.
-		AdbrixManager.Instance.Report_Buy_Shop_Item(m_nItemKind);
-
 		// During the tutorial, Update_Tutorial overrides the enable state that the affordability
 		// check just set.
 		if(!DataManager.Tutorial.bTutorialDone) {

@@ -85,6 +85,7 @@ public class MainManager : MonoBehaviour
     public void Evt_SaveData()
     {
         SaveManager.SaveData_All();
+        m_cGooglePlayManager.Req_Update_Rank();
         m_cCloudManager.Evt_Btn_Save();
     }
 

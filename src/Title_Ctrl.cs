@@ -60,6 +60,7 @@ public class Title_Ctrl : MonoBehaviour {
 	public void Req_Activate_Ctrl()
 	{
 		Set_Enemy ();
+		Set_Sword ();
 		gameObject.SetActive (true);
 	}
 

@@ -101,6 +101,7 @@ public class TutorialWnd_Ctrl : MonoBehaviour
 
 		DataManager.Tutorial.bTutorialDone = true;
 		
+		m_cMainGUI_Ctrl.Req_Activate_BtnNoty_Effect 	();
 		m_cGemGUI_Ctrl.Req_Activate_BtnNoty_Effect 	();
 	}
 	

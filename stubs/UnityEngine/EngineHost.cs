@@ -9,12 +9,14 @@ namespace UnityEngine
 	public static class EngineHost
 	{
 		public const float FixedStep = 1f / 30f;
+		// Unity's default Time.fixedDeltaTime: FixedUpdate and the physics step run once per 0.02 s of game time.
+		const float FixedDeltaTime = 0.02f;
 
 		internal static readonly List<GameObject> s_Objects = new List<GameObject>();
 		static readonly List<Invocation> s_Invokes = new List<Invocation>();
 		static readonly List<KeyValuePair<Object, double>> s_Destroys = new List<KeyValuePair<Object, double>>();
 		static readonly Dictionary<(Type, string, int), MethodInfo> s_Methods = new Dictionary<(Type, string, int), MethodInfo>();
-		static double s_DeviceTime, s_GameTime;
+		static double s_DeviceTime, s_GameTime, s_FixedTime;
 		static long s_Frame;
 		static Touch? s_NextTouch;
 		static KeyCode? s_NextKey;
@@ -54,7 +56,7 @@ namespace UnityEngine
 			s_Objects.Clear();
 			s_Invokes.Clear();
 			s_Destroys.Clear();
-			s_DeviceTime = s_GameTime = 0;
+			s_DeviceTime = s_GameTime = s_FixedTime = 0;
 			s_Frame = 0;
 			s_NextTouch = s_Touch = null;
 			s_NextKey = s_Key = null;
@@ -117,9 +119,13 @@ namespace UnityEngine
 				if (!mb.m_Awoken && mb.gameObject.activeInHierarchy) SendAwake(mb);
 			foreach (MonoBehaviour mb in Behaviours(true))
 				if (!mb.m_Started && IsLive(mb)) { mb.m_Started = true; Send(mb, "Start"); }
-			Broadcast("FixedUpdate");
-			Physics2D.Step(FixedStep);
+			for (; s_FixedTime <= s_GameTime + 1e-6; s_FixedTime += FixedDeltaTime)
+			{
+				Broadcast("FixedUpdate");
+				Physics2D.Step(FixedDeltaTime);
+			}
 			Broadcast("Update");
+			Animator.Step(FixedStep * SpeedHack);
 			Broadcast("OnGUI");
 			Physics2D.SendContacts();
 			if (s_Touch.HasValue && s_Touch.Value.phase == TouchPhase.Began && Camera.main != null)

@@ -13,6 +13,11 @@
 //   shared NAME    the scene's one object of that name     none    left empty
 //   own            (type) each field of this type gets its own object, not the scene's one
 //   name N         (type) the name of the scene's object of this type
+//   inactive       (type) the scene's object of this type is saved inactive
+//   anim C         the object's Animator (added if missing) has default clip C
+//   rot X Y Z      local rotation (Euler angles)
+//   radius R       the object's CircleCollider2D has radius R
+// Animation clips: key "clip NAME", value "len SECONDS; at T Method; at T Method ..." (events in time order).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -25,11 +30,12 @@ namespace UnityEngine
 		class Spec
 		{
 			public int len;
-			public bool prefab, own, none;
-			public string tag, on, under, shared, name;
+			public bool prefab, own, none, inactive;
+			public string tag, on, under, shared, name, anim;
 			public List<Type> add = new List<Type>(), child = new List<Type>();
-			public Vector3? pos;
+			public Vector3? pos, rot;
 			public Vector3 step;
+			public float radius;
 		}
 
 		static Dictionary<string, Spec> s_Table;
@@ -49,8 +55,10 @@ namespace UnityEngine
 				foreach (Type t in a.GetTypes())
 					if (typeof(Component).IsAssignableFrom(t) && !t.IsNested) s_Types[t.Name] = t;
 			s_Table = new Dictionary<string, Spec>();
+			Animator.s_Clips = new Dictionary<string, Animator.Clip>();
 			foreach (KeyValuePair<string, string> row in table)
 			{
+				if (row.Key.StartsWith("clip ")) { Animator.s_Clips[row.Key.Substring(5)] = ParseClip(row.Key, row.Value); continue; }
 				// "Type.f1 f2 f3" gives the same ops to several fields of a type.
 				string[] keys = row.Key.Split(' ');
 				string type = keys[0].Contains(".") ? keys[0].Substring(0, keys[0].IndexOf('.') + 1) : "";
@@ -71,6 +79,7 @@ namespace UnityEngine
 
 			T root = (T)Singleton(typeof(T));
 			foreach (GameObject go in s_Roots) go.SetActive(true);
+			foreach (KeyValuePair<Type, Component> one in s_Singletons) if (TypeSpec(one.Key).inactive) one.Value.gameObject.SetActive(false);
 			s_Table = null;
 			s_Singletons = null;
 			s_Shared = null;
@@ -91,12 +100,16 @@ namespace UnityEngine
 					case "len": s.len = int.Parse(w[1]); break;
 					case "prefab": s.prefab = true; break;
 					case "own": s.own = true; break;
+					case "inactive": s.inactive = true; break;
 					case "none": s.none = true; break;
 					case "tag": s.tag = w[1]; break;
 					case "on": s.on = w[1]; break;
 					case "under": s.under = w[1]; break;
 					case "shared": s.shared = w[1]; break;
 					case "name": s.name = w[1]; break;
+					case "anim": s.anim = w[1]; break;
+					case "rot": s.rot = new Vector3(Num(w[1]), Num(w[2]), Num(w[3])); break;
+					case "radius": s.radius = Num(w[1]); break;
 					case "add": for (int i = 1; i < w.Length; i++) s.add.Add(TypeNamed(w[i], key)); break;
 					case "child": for (int i = 1; i < w.Length; i++) s.child.Add(TypeNamed(w[i], key)); break;
 					case "pos":
@@ -107,6 +120,19 @@ namespace UnityEngine
 				}
 			}
 			return s;
+		}
+
+		static Animator.Clip ParseClip(string key, string value)
+		{
+			Animator.Clip clip = new Animator.Clip();
+			foreach (string op in value.Split(';'))
+			{
+				string[] w = op.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				if (w.Length == 2 && w[0] == "len") clip.length = Num(w[1]);
+				else if (w.Length == 3 && w[0] == "at") clip.events.Add(new KeyValuePair<float, string>(Num(w[1]), w[2]));
+				else throw new ArgumentException("scene table " + key + ": unknown op " + op.Trim());
+			}
+			return clip;
 		}
 
 		static float Num(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
@@ -215,6 +241,7 @@ namespace UnityEngine
 					go.transform.parent = Parent(owner, s.under, index).transform;
 				}
 				if (s.pos.HasValue) go.transform.localPosition = new Vector3(s.pos.Value.x + s.step.x * index, s.pos.Value.y + s.step.y * index, 0f);
+				if (s.rot.HasValue) go.transform.eulerAngles = s.rot.Value;
 				Dress(go, s);
 			}
 			if (t == typeof(GameObject)) return go;
@@ -245,6 +272,8 @@ namespace UnityEngine
 					Component c = go.AddComponent(t);
 					if (IsGameType(t)) Fill(c);
 				}
+			if (s.anim != null) (go.GetComponent<Animator>() ?? go.AddComponent<Animator>()).m_Default = s.anim;
+			if (s.radius > 0) go.GetComponent<CircleCollider2D>().radius = s.radius;
 		}
 
 		static Component FindComponent(GameObject go, Type t)
