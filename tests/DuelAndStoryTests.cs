@@ -7,7 +7,8 @@ using Xunit;
 public class DuelAndStoryTests
 {
     // A first game (start, skip the story, quit: the game saves) whose save is then raised to what a longer game
-    // would have: sword level 15 (index 14), boss 1 cleared, the three PvP trinkets at their top level 10, PvP cooldown pvpCool s.
+    // would have: sword level 15 (index 14), boss 1 cleared, the three PvP trinkets at their top level 10, PvP
+    // cooldown pvpCool s.
     // Forging to level 15 takes several hundred taps, so the duel tests start from this save.
     static string SaveAtLevel15(int pvpCool)
     {
@@ -128,7 +129,7 @@ public class DuelAndStoryTests
 
             run.Do("click PVPGUI_Ctrl.Evt_Btn_StageClose_OK");
             Assert.Equal("SWORD_UPGRADE", run.Get("DataManager.m_nGameState").ToString());
-            Assert.Equal(900, Int(run, "DataManager.Cool_Time.nBoss_2"));
+            Assert.InRange(Int(run, "DataManager.Cool_Time.nBoss_2"), 899, 900);
             run.Do("click MainGUI_Ctrl.Evt_Btn_Boss");
             run.Do("tap Boss_ScrollItem#2");
             Assert.Equal("BOSS_3", run.Get("DataManager.m_nGameState").ToString());

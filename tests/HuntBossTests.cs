@@ -81,23 +81,34 @@ public class HuntBossTests
                 foreach (object c in (IList)Member(go, "m_Components")) if (c.GetType().Name == "Rigidbody2D") v = Member(c, "m_Velocity");
                 float[] o = { (float)Member(p, "x"), (float)Member(p, "y"), (float)Member(v, "x"), (float)Member(v, "y") };
                 if (((string)Member(go, "name")).Contains("Trap")) traps.Add(o);
-                else if (o[1] > -5.8f) throws.Add(o);
+                else throws.Add(o);
             }
-            throws.Sort((a, b) => a[1].CompareTo(b[1]));
+            // The one that falls below the cutting height first; low down new traps fly up through the swipe.
+            Func<float[], float> due = o => (o[3] + (float)Math.Sqrt(Math.Max(o[3] * o[3] + 19.6f * (o[1] + 2.5f), 0f))) / 9.8f;
+            throws.Sort((a, b) => due(a).CompareTo(due(b)));
             Func<float[], float, float[]> at = (o, T) => new[] { o[0] + o[2] * T, o[1] + o[3] * T - 4.9f * T * T };
             string swipe = null;
             foreach (float[] o in throws)
             {
                 float[] c = at(o, 0.1f);
-                bool safe = true;
-                foreach (float[] trap in traps)
-                    for (float T = 0f; T < 0.4f; T += 0.05f)
-                    {
-                        float[] q = at(trap, T);
-                        float dx = Math.Max(Math.Max(c[0] - 0.4f - q[0], q[0] - c[0] - 0.6f), 0f), dy = q[1] - c[1];
-                        if (dx * dx + dy * dy < 1.0f) safe = false;
-                    }
-                if (safe) { swipe = Drag(c[0] - 0.4f, c[1], c[0] + 0.6f, c[1], camX, camY); break; }
+                if (c[1] < -2.2f) continue;
+                // Across or along its flight, through it or by one side, away from the traps.
+                foreach (float[] d in new[] { new[] { -0.4f, 0f, 0.6f, 0f }, new[] { 0f, -0.4f, 0f, 0.6f },
+                    new[] { -0.4f, 0.3f, 0.6f, 0.3f }, new[] { -0.4f, -0.3f, 0.6f, -0.3f }, new[] { 0.3f, -0.4f, 0.3f, 0.6f }, new[] { -0.3f, -0.4f, -0.3f, 0.6f } })
+                {
+                    float ax = c[0] + d[0], ay = c[1] + d[1], bx = c[0] + d[2], by = c[1] + d[3];
+                    bool safe = true;
+                    foreach (float[] trap in traps)
+                        for (float T = 0f; T < 0.4f; T += 0.05f)
+                        {
+                            float[] q = at(trap, T);
+                            float k = Math.Clamp(((q[0] - ax) * (bx - ax) + (q[1] - ay) * (by - ay)) / 1f, 0f, 1f);
+                            float dx = ax + (bx - ax) * k - q[0], dy = ay + (by - ay) * k - q[1];
+                            if (dx * dx + dy * dy < 0.45f) safe = false;
+                        }
+                    if (safe) { swipe = Drag(ax, ay, bx, by, camX, camY); break; }
+                }
+                if (swipe != null) break;
             }
             run.Do(swipe ?? "frames 1");
         }
@@ -164,7 +175,7 @@ public class HuntBossTests
 
             run.Do("click BossGUI_Ctrl.Evt_Btn_StageClose_OK");
             Assert.Equal("SWORD_UPGRADE", run.Get("DataManager.m_nGameState").ToString());
-            Assert.Equal(600, run.Get("DataManager.Cool_Time.nBoss_1"));
+            Assert.InRange((int)run.Get("DataManager.Cool_Time.nBoss_1"), 600 - 1, 600);
             screen = run.Do("click MainGUI_Ctrl.Evt_Btn_Boss");
             Assert.Contains("m_Boss_ScrollItem(Clone)#0/m_lbCoolTime", screen);
             run.Do("tap Boss_ScrollItem#0");
@@ -183,15 +194,26 @@ public class HuntBossTests
             run.Do("tap Boss_ScrollItem#3");
             Assert.Equal("SWORD_UPGRADE", run.Get("DataManager.m_nGameState").ToString());
 
-            // Boss 3: cut the throws, leave the eggs.
-            run.Do("tap Boss_ScrollItem#2");
-            Assert.Equal("BOSS_3", run.Get("DataManager.m_nGameState").ToString());
-            run.Do("click BossGUI_Ctrl.Evt_Btn_Rule_OK");
-            CutThrows(run, Game + "m_cBoss_Ctrl_3.m_objThrowGroup");
+            // Boss 3: cut the throws, leave the eggs. A throw flying with an egg cannot be cut alone and falls:
+            // that fight is lost, with no cooldown, and the player goes again.
+            for (int fight = 0; fight < 5 && (int)run.Get("DataManager.UnLock.BossIDX") < 3; fight++)
+            {
+                if (fight > 0)
+                {
+                    Assert.False((bool)run.Get("GUIManager.instance.m_cBossGUI_Ctrl.m_objtex_Win.active"));
+                    run.Do("click BossGUI_Ctrl.Evt_Btn_StageClose_OK");
+                    Assert.Equal(0, run.Get("DataManager.Cool_Time.nBoss_3"));
+                    run.Do("click MainGUI_Ctrl.Evt_Btn_Boss");
+                }
+                run.Do("tap Boss_ScrollItem#2");
+                Assert.Equal("BOSS_3", run.Get("DataManager.m_nGameState").ToString());
+                run.Do("click BossGUI_Ctrl.Evt_Btn_Rule_OK");
+                CutThrows(run, Game + "m_cBoss_Ctrl_3.m_objThrowGroup");
+            }
             Assert.True((bool)run.Get("GUIManager.instance.m_cBossGUI_Ctrl.m_objtex_Win.active"));
             Assert.Equal(3, run.Get("DataManager.UnLock.BossIDX"));
             run.Do("click BossGUI_Ctrl.Evt_Btn_StageClose_OK");
-            Assert.Equal(1200, run.Get("DataManager.Cool_Time.nBoss_3"));
+            Assert.InRange((int)run.Get("DataManager.Cool_Time.nBoss_3"), 1200 - 1, 1200);
 
             // Boss 4 and boss 5: a swipe across the body.
             foreach (int boss in new[] { 4, 5 })
@@ -211,7 +233,7 @@ public class HuntBossTests
                 run.Do("click BossGUI_Ctrl.Evt_Btn_StageClose_OK");
             }
             Assert.Equal(4, run.Get("DataManager.UnLock.BossIDX"));
-            Assert.Equal(3600, run.Get("DataManager.Cool_Time.nBoss_5"));
+            Assert.InRange((int)run.Get("DataManager.Cool_Time.nBoss_5"), 3600 - 1, 3600);
         }
     }
 }

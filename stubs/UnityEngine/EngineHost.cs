@@ -124,13 +124,13 @@ namespace UnityEngine
 				Broadcast("FixedUpdate");
 				Physics2D.Step(FixedDeltaTime);
 			}
+			RunInvokes();
 			Broadcast("Update");
 			Animator.Step(FixedStep * SpeedHack);
 			Broadcast("OnGUI");
 			Physics2D.SendContacts();
 			if (s_Touch.HasValue && s_Touch.Value.phase == TouchPhase.Began && Camera.main != null)
 				Physics2D.SendMouseDown(Camera.main.ScreenToWorldPoint(s_Touch.Value.position));
-			RunInvokes();
 			RunDestroys();
 
 			s_Touch = null;
