@@ -7,6 +7,9 @@ namespace GoogleMobileAds.Api
 {
     public class AdFailedToLoadEventArgs : EventArgs
     {
+        AdFailedToLoadEventArgs()
+        {
+        }
     }
 
     public enum AdPosition

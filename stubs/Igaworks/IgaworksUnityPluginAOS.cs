@@ -12,6 +12,10 @@ namespace IgaworksUnityAOS
 
         public static CouponSucceedDelegate OnSendCouponSucceed;
 
+        IgaworksUnityPluginAOS()
+        {
+        }
+
         public static void InitPlugin()
         {
             Log("InitPlugin");

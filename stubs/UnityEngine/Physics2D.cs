@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode2D { Force, Impulse }
+	public enum ForceMode2D { Force }
 
 	public struct Bounds
 	{
@@ -50,8 +50,8 @@ namespace UnityEngine
 
 	public class CircleCollider2D : Collider2D
 	{
-		public float radius { get; set; } = 0.5f;
-		public Vector2 offset { get; set; }
+		internal float radius { get; set; } = 0.5f;
+		internal Vector2 offset { get; set; }
 
 		internal Vector2 center { get { return World(offset); } }
 		internal float worldRadius
@@ -153,11 +153,10 @@ namespace UnityEngine
 	{
 		internal Vector2 m_Velocity, m_Force;
 
-		// Force acts over the next physics step (mass 1); Impulse changes the velocity at once.
+		// Force acts over the next physics step (mass 1).
 		public void AddForce(Vector2 force, ForceMode2D mode)
 		{
 			if (mode == ForceMode2D.Force) { m_Force.x += force.x; m_Force.y += force.y; }
-			else { m_Velocity.x += force.x; m_Velocity.y += force.y; }
 		}
 	}
 
