@@ -22,7 +22,8 @@ public static class SceneTable
         ["CutSecne_Object"] = "add Animator",
         ["Gem_Object"] = "tag GEM; add CircleCollider2D; radius 0.2",           // gems 0.5 apart on the board
         ["GemHole_Object"] = "tag GEM_HOLE; add CircleCollider2D; radius 0.25",  // an equipped gem's 0.5 reach finds its hole only
-        ["Enemy_Object"] = "add Animator",
+        ["Enemy_Object"] = "add Animator SpriteRenderer; sprite 2 2 0 1",     // monster art: pivot at its feet, centre 1 up
+        ["Enemy_Object.m_spEnemy"] = "on this",
         ["Boss_ScrollItem"] = "tag BOSS_SELECT",
         ["Get_Point_Effect"] = "add Animator; anim Get_Point_Ani",
         ["*.m_MainCamera"] = "shared MainCamera; tag MainCamera",
@@ -157,6 +158,8 @@ public static class SceneTable
         ["IncreaseSword_ScrollItem.m_texSplitBack m_lbSplit"] = "under m_objSplit_GUI",
         ["Reward_ScrollItem.m_lbTitle m_lbRewardScript m_lbBtnReward m_lb_ClearValue m_sdValue m_texIcon m_BtnGetReward"] = "under m_objReward_GUI",
         ["Reward_ScrollItem.m_lbSplit"] = "under m_objSplit_GUI",
+        ["Boss_ScrollItem.m_lbEnable"] = "under m_texBack_Enable",
+        ["Boss_ScrollItem.m_lbDisable"] = "under m_texBack_Disable",
 
         // Scroll views and grids.
         ["Shop_Ctrl.m_Shop_Scroll_View"] = "add UIPanel",

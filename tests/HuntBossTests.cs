@@ -6,6 +6,7 @@ using System;
 using System.Collections;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using Xunit;
@@ -114,6 +115,24 @@ public class HuntBossTests
         }
     }
 
+    // A short swipe on the stage's monster i only: a monster's body is a circle of radius 1 round its middle, 1 above its
+    // place, and circles overlap; the swipe goes where it stays farthest inside monster i's circle and out of the others'.
+    static string SwipeOnly(GameRun run, int i)
+    {
+        Func<int, float[]> middle = k => new[] { (float)run.Get(Hunt + "m_lstEnemyObjects[" + k + "].transform.position.x"), (float)run.Get(Hunt + "m_lstEnemyObjects[" + k + "].transform.position.y") + 1f };
+        float[] c = middle(i), best = c;
+        float far = -1f;
+        for (int a = 0; a < 48; a++)
+        {
+            float r = 0.3f * (a / 16), margin = 1f - r;
+            float[] p = { c[0] + r * (float)Math.Cos(a * Math.PI / 8), c[1] + r * (float)Math.Sin(a * Math.PI / 8) };
+            for (int k = 0; k < (int)run.Get(Hunt + "m_lstEnemyObjects.Count"); k++)
+                if (k != i) { float[] o = middle(k); margin = Math.Min(margin, (float)Math.Sqrt((o[0] - p[0]) * (o[0] - p[0]) + (o[1] - p[1]) * (o[1] - p[1])) - 1.25f); }
+            if (margin > far) { far = margin; best = p; }
+        }
+        return Drag(best[0] - 0.25f, best[1], best[0] + 0.25f, best[1], (float)run.Get("UnityEngine.Camera.main.transform.position.x"), (float)run.Get("UnityEngine.Camera.main.transform.position.y"));
+    }
+
     [Fact]
     public void Hunt_swipes_kill_for_gold_advance_the_stage_and_end_in_the_stage_over_window()
     {
@@ -127,11 +146,13 @@ public class HuntBossTests
             Assert.Equal(3, run.Get(Hunt + "m_lstEnemyObjects.Count"));
             int gold = (int)run.Get("DataManager.Point_Data.nGold_Point");
 
-            // A swipe from a monster costs one stamina; two hits kill a 20 HP monster for its gold.
-            run.Do("drag Enemy_Object#0 HuntGUI_Ctrl");
+            // A swipe on a monster costs one stamina; two hits kill the first, a 20 HP monster, for its gold.
+            IList enemies = (IList)run.Get(Hunt + "m_lstEnemyObjects");
+            object first = enemies[0];
+            run.Do(SwipeOnly(run, 0));
             Assert.Equal(9f, run.Get("DataManager.m_fSword_Stamina_Hunt"));
-            run.Do("drag Enemy_Object#0 HuntGUI_Ctrl");
-            Assert.Equal(2, run.Get(Hunt + "m_lstEnemyObjects.Count"));
+            run.Do(SwipeOnly(run, enemies.IndexOf(first)));
+            Assert.DoesNotContain(enemies.Cast<object>(), e => ReferenceEquals(e, first));
             Assert.True((int)run.Get("DataManager.Point_Data.nGold_Point") > gold);
 
             // Strike all kills the rest; the next stage comes with full stamina.
@@ -149,6 +170,48 @@ public class HuntBossTests
             run.Do("wait 5.1");
             Assert.Equal("SWORD_UPGRADE", run.Get("DataManager.m_nGameState").ToString());
             Assert.Contains("\"StageIDX\":1", File.ReadAllText(Path.Combine(run.DataPath, "SWORD_SAVE_DATA.dat")));
+        }
+    }
+
+    // How many of these clips have played (EngineHost.SoundsPlayed): swings and hits tell themselves by their sounds.
+    static int Sounds(GameRun run, params string[] clips)
+    {
+        int n = 0;
+        foreach (object clip in (IList)run.Get("UnityEngine.EngineHost.SoundsPlayed")) if (Array.IndexOf(clips, clip) >= 0) n++;
+        return n;
+    }
+
+    // Combo and auto-hunt swings start at a monster's middle (its place + (0, 1)), so each lands on a monster.
+    [Fact]
+    public void Hunt_combo_button_and_auto_hunt_swing_from_a_monster_and_hit()
+    {
+        string[] swing = { "Sound/ATTACK" }, hit = { "Sound/MONSTER_DAMAGE", "Sound/MONSTER_CRITICAL_DAMAGE" };
+        using (GameRun run = new GameRun())
+        {
+            ToForge(run);
+            run.Do("click MainGUI_Ctrl.Evt_Btn_SKillIncrease");
+            run.Do("click IncreaseSkill_ScrollItem#14.Evt_Btn_Purchace");    // auto hunt Lv.1: a swing every 10 s
+            Assert.Equal(1, run.Get("DataManager.Skill_Data.nAuto_Hunt_LV"));
+            run.Do("click MainGUI_Ctrl.Evt_Btn_PageClose");
+            run.Do("click MainGUI_Ctrl.Evt_Btn_Hunt");
+            run.Do("click StageSelcte_Wnd.Evt_Btn_Hunt_Stage StageBtn_Object#0");
+            int swings = Sounds(run, swing), hits = Sounds(run, hit);
+
+            // Held half a second, the combo button swings twice (0.28 s apart), one stamina each.
+            run.Do("click HuntGUI_Ctrl.Evt_Btn_ComboAttack_Press");
+            run.Do("wait 0.5");
+            run.Do("click HuntGUI_Ctrl.Evt_Btn_ComboAttack_Release");
+            run.Do("wait 1");
+            Assert.Equal(swings + 2, Sounds(run, swing));
+            Assert.True(Sounds(run, hit) >= hits + 2);
+            Assert.Equal(8f, run.Get("DataManager.m_fSword_Stamina_Hunt"));
+
+            // Ten seconds into the hunt the auto skill swings once from a monster towards another and restarts its timer.
+            hits = Sounds(run, hit);
+            run.Do("wait 9.5");
+            Assert.Equal(swings + 3, Sounds(run, swing));
+            Assert.True(Sounds(run, hit) >= hits + 1);
+            Assert.InRange((float)run.Get("DataManager.Cool_Time.nAuto_Hunt_Sec"), 8f, 10f);
         }
     }
 
@@ -234,6 +297,53 @@ public class HuntBossTests
             }
             Assert.Equal(4, run.Get("DataManager.UnLock.BossIDX"));
             Assert.InRange((int)run.Get("DataManager.Cool_Time.nBoss_5"), 3600 - 1, 3600);
+        }
+    }
+
+    // A sword of level 21 (96 damage, more on a critical) outlasts a swipe at bosses 4 and 5: a swipe at boss 4 while its
+    // weak points show (they sit on the body) takes a body hit plus three plain hits for each; a fireball of boss 5 that
+    // lands loses the fight, which starts no cooldown.
+    [Fact]
+    public void Boss_4_weak_points_take_triple_damage_and_a_landed_boss_5_fireball_loses_the_fight()
+    {
+        using (GameRun run = new GameRun(SaveWith(s => { s["Sword_Data"]["nSword_IDX"] = 20; s["UnLock"]["BossIDX"] = 4; })))
+        {
+            run.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
+            int plain = (int)run.Call("DataManager.Get_Attack_Damage", false), critical = (int)run.Call("DataManager.Get_Attack_Damage", true);
+            float camX = (float)run.Get("UnityEngine.Camera.main.transform.position.x");
+            float camY = (float)run.Get("UnityEngine.Camera.main.transform.position.y");
+            Func<string, string> across = o => Drag((float)run.Get(o + "x") - 0.5f, (float)run.Get(o + "y"), (float)run.Get(o + "x") + 0.5f, (float)run.Get(o + "y"), camX, camY);
+
+            run.Do("click MainGUI_Ctrl.Evt_Btn_Boss");
+            run.Do("tap Boss_ScrollItem#3");
+            run.Do("click BossGUI_Ctrl.Evt_Btn_Rule_OK");
+            string weak = Game + "m_cBoss_Ctrl_4.m_arrBossWeak[";
+            Func<int> shown = () => ((bool)run.Get(weak + "0].m_spWeak.enabled") ? 1 : 0) + ((bool)run.Get(weak + "1].m_spWeak.enabled") ? 1 : 0);
+            for (int i = 0; i < 900 && shown() == 0; i++) run.Do("frames 1");
+            int n = shown(), hp = (int)run.Get("DataManager.m_nBossHP");
+            Assert.True(n > 0);
+            run.Do(across(weak + "0].transform.position."));
+            Assert.Equal(0, shown());
+            Assert.Contains(hp - (int)run.Get("DataManager.m_nBossHP"), new[] { plain + 3 * plain * n, critical + 3 * plain * n });
+            run.Do("click BossGUI_Ctrl.Evt_Btn_Close");
+            run.Do("click BossGUI_Ctrl.Evt_Btn_StageClose_OK");
+
+            run.Do("click MainGUI_Ctrl.Evt_Btn_Boss");
+            run.Do("tap Boss_ScrollItem#4");
+            run.Do("click BossGUI_Ctrl.Evt_Btn_Rule_OK");
+            run.Do(across(Game + "m_cBoss_Ctrl_5.m_cBossBody.transform.position."));
+            Assert.Contains((int)run.Get("DataManager.m_nBossHP"), new[] { 4000 - plain, 4000 - critical });
+            // The first fireballs come after 1 s and burst 3 s later.
+            string screen = run.Do("wait 4.5");
+            Assert.True((bool)run.Get("GUIManager.instance.m_cBossGUI_Ctrl.m_objtex_Lose.active"));
+            Assert.False((bool)run.Get("GUIManager.instance.m_cBossGUI_Ctrl.m_objtex_Win.active"));
+            Assert.Contains("m_objWnd_StageClear/m_LbGoldCnt: Gold Earned: 0", screen);
+            run.Do("click BossGUI_Ctrl.Evt_Btn_StageClose_OK");
+            Assert.Equal(0, run.Get("DataManager.Cool_Time.nBoss_5"));
+            Assert.Equal(4, run.Get("DataManager.UnLock.BossIDX"));
+            run.Do("click MainGUI_Ctrl.Evt_Btn_Boss");
+            run.Do("tap Boss_ScrollItem#4");
+            Assert.Equal("BOSS_5", run.Get("DataManager.m_nGameState").ToString());
         }
     }
 }

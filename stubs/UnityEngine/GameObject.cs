@@ -56,6 +56,7 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.m_GameObject = this;
 			m_Components.Add(c);
+			if (c is CircleCollider2D circle) circle.Fit(GetComponent<SpriteRenderer>());
 			if (activeInHierarchy) EngineHost.SendAwake(c);
 			return c;
 		}

@@ -73,6 +73,15 @@ namespace UnityEngine
 			}
 		}
 
+		// As Unity, a circle added beside a sprite fits its bounds: centred on them, radius the larger half-size.
+		internal void Fit(SpriteRenderer renderer)
+		{
+			if (renderer == null || renderer.sprite == null || !renderer.m_SpriteBounds.HasValue) return;
+			Bounds b = renderer.m_SpriteBounds.Value;
+			offset = new Vector2((b.min.x + b.max.x) / 2f, (b.min.y + b.max.y) / 2f);
+			radius = Math.Max(b.max.x - b.min.x, b.max.y - b.min.y) / 2f;
+		}
+
 		internal override bool Contains(Vector2 point) { return Physics2D.Distance(point, center) <= worldRadius; }
 		internal override bool OverlapsCircle(Vector2 c, float r) { return Physics2D.Distance(c, center) <= worldRadius + r; }
 

@@ -30,6 +30,8 @@ namespace UnityEngine
 	{
 		public Sprite sprite { get; set; }
 		public Color color { get; set; } = Color.white;
+		// The local bounds of the art it shows (placeholder sprites are blank): from the scene table.
+		internal Bounds? m_SpriteBounds;
 	}
 
 	public class LineRenderer : Renderer

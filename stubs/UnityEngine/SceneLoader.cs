@@ -17,6 +17,7 @@
 //   anim C         the object's Animator (added if missing) has default clip C
 //   rot X Y Z      local rotation (Euler angles)
 //   radius R       the object's CircleCollider2D has radius R
+//   sprite W H X Y the art its SpriteRenderer shows is W x H, centred at local (X, Y) (a circle added later fits it)
 // Animation clips: key "clip NAME", value "len SECONDS; at T Method; at T Method ..." (events in time order).
 using System;
 using System.Collections.Generic;
@@ -36,6 +37,7 @@ namespace UnityEngine
 			public Vector3? pos, rot;
 			public Vector3 step;
 			public float radius;
+			public Bounds? sprite;
 		}
 
 		static Dictionary<string, Spec> s_Table;
@@ -110,6 +112,9 @@ namespace UnityEngine
 					case "anim": s.anim = w[1]; break;
 					case "rot": s.rot = new Vector3(Num(w[1]), Num(w[2]), Num(w[3])); break;
 					case "radius": s.radius = Num(w[1]); break;
+					case "sprite":
+						s.sprite = new Bounds(new Vector3(Num(w[3]) - Num(w[1]) / 2f, Num(w[4]) - Num(w[2]) / 2f, 0f), new Vector3(Num(w[3]) + Num(w[1]) / 2f, Num(w[4]) + Num(w[2]) / 2f, 0f));
+						break;
 					case "add": for (int i = 1; i < w.Length; i++) s.add.Add(TypeNamed(w[i], key)); break;
 					case "child": for (int i = 1; i < w.Length; i++) s.child.Add(TypeNamed(w[i], key)); break;
 					case "pos":
@@ -274,6 +279,7 @@ namespace UnityEngine
 				}
 			if (s.anim != null) (go.GetComponent<Animator>() ?? go.AddComponent<Animator>()).m_Default = s.anim;
 			if (s.radius > 0) go.GetComponent<CircleCollider2D>().radius = s.radius;
+			if (s.sprite.HasValue) go.GetComponent<SpriteRenderer>().m_SpriteBounds = s.sprite;
 		}
 
 		static Component FindComponent(GameObject go, Type t)
