@@ -1,7 +1,5 @@
 // Jobs 6 (boss 2 duel), 7 (PvP) and 21 (story cut-scenes), all moved by the animation events of their clips.
 using System;
-using System.IO;
-using System.Text.Json.Nodes;
 using Xunit;
 
 public class DuelAndStoryTests
@@ -12,22 +10,13 @@ public class DuelAndStoryTests
     // Forging to level 15 takes several hundred taps, so the duel tests start from this save.
     static string SaveAtLevel15(int pvpCool)
     {
-        string path;
-        using (GameRun first = new GameRun())
+        return GameRun.SaveWith(save =>
         {
-            first.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
-            first.Do("click StoryGUI_Ctrl.Evt_Btn_Skip");
-            first.Do("quit");
-            path = first.DataPath;
-        }
-        string file = Path.Combine(path, "SWORD_SAVE_DATA.dat");
-        JsonNode save = JsonNode.Parse(File.ReadAllText(file));
-        save["Sword_Data"]["nSword_IDX"] = 14;
-        save["Cool_Time"]["nPVP"] = pvpCool;
-        save["UnLock"]["BossIDX"] = 1;
-        foreach (string item in new[] { "nNecklace_LV", "nEarring_LV", "nRing_LV" }) save["Equipment_Data"][item] = 10;
-        File.WriteAllText(file, save.ToJsonString());
-        return path;
+            save["Sword_Data"]["nSword_IDX"] = 14;
+            save["Cool_Time"]["nPVP"] = pvpCool;
+            save["UnLock"]["BossIDX"] = 1;
+            foreach (string item in new[] { "nNecklace_LV", "nEarring_LV", "nRing_LV" }) save["Equipment_Data"][item] = 10;
+        }, wait: false);
     }
 
     static int Int(GameRun run, string path) { return Convert.ToInt32(run.Get(path)); }
@@ -60,8 +49,7 @@ public class DuelAndStoryTests
     {
         using (GameRun low = new GameRun())
         {
-            low.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
-            low.Do("click StoryGUI_Ctrl.Evt_Btn_Skip");
+            low.ToForge(wait: false);
             Assert.Contains("m_objPVPWarn_Wnd/m_LbPVPWarn: Duels open at sword level 15.", low.Do("click MainGUI_Ctrl.Evt_Btn_PvP"));
         }
         using (GameRun run = new GameRun(SaveAtLevel15(2)))

@@ -4,16 +4,6 @@ using Xunit;
 
 public class FlowTests
 {
-    // A new game past the story: the forge with the first help page (a second after the welcome reward).
-    static GameRun Forge(string path = null)
-    {
-        GameRun run = new GameRun(path);
-        run.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
-        run.Do("click StoryGUI_Ctrl.Evt_Btn_Skip");
-        run.Do("wait 2");
-        return run;
-    }
-
     static void LevelUp(GameRun run)
     {
         int level = (int)run.Get("DataManager.Sword_Data.nSword_IDX");
@@ -71,7 +61,7 @@ public class FlowTests
     [Fact]
     public void Sword_view_returns_to_the_previous_state_and_the_level_up_popup_closes_itself_and_saves()
     {
-        using (GameRun run = Forge())
+        using (GameRun run = new GameRun().ToForge())
         {
             run.Do("click GUIManager.Evt_Btn_Upgrade");
             string view = run.Do("click GUIManager.Evt_Btn_SwordView");
@@ -101,7 +91,7 @@ public class FlowTests
     {
         string path, before;
         // Save point: the level-up popup closing (the game is then killed without quitting).
-        using (GameRun run = Forge())
+        using (GameRun run = new GameRun().ToForge())
         {
             path = run.DataPath;
             run.Do("click TutorialWnd_Ctrl.Evt_Btn_Close");
@@ -145,7 +135,7 @@ public class FlowTests
     [Fact]
     public void Back_key_closes_the_object_view_then_a_page_then_acts_per_state_and_the_quit_window_saves()
     {
-        using (GameRun run = Forge())
+        using (GameRun run = new GameRun().ToForge())
         {
             run.Do("click TutorialWnd_Ctrl.Evt_Btn_Close");
             LevelUp(run);

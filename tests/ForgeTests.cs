@@ -1,42 +1,20 @@
 // Jobs 2, 19, 20 and 26: sword forging, the notice window, the sale window and the timers.
+using System.Collections.Generic;
+using System.Linq;
 using Xunit;
 
 public class ForgeTests
 {
-    // A fresh game past the story and the first help window: the forge on the main page.
-    static GameRun Forge()
-    {
-        GameRun run = new GameRun();
-        run.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
-        run.Do("click StoryGUI_Ctrl.Evt_Btn_Skip");
-        run.Do("wait 2");
-        run.Do("click TutorialWnd_Ctrl.Evt_Btn_Close");
-        return run;
-    }
-
-    // Taps the anvil until the sword reaches the level (within a bound); returns the last screen.
-    static string TapToLevel(GameRun run, int level, int bound, ref int taps)
-    {
-        string screen = "";
-        while ((int)run.Get("DataManager.Sword_Value.nLevel") < level && taps < bound)
-        {
-            screen = run.Do("tap 360 640");
-            taps++;
-        }
-        Assert.Equal(level, (int)run.Get("DataManager.Sword_Value.nLevel"));
-        return screen;
-    }
-
     [Fact]
     public void Job2_sword_forging()
     {
-        using (GameRun run = Forge())
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
-            int taps = 0;
-            string screen = TapToLevel(run, 2, 200, ref taps);
+            List<string> taps = run.TapToLevel(2, 200);
+            string screen = taps.Last();
             // Every tap is a hammer hit, whatever the draws.
-            Assert.Equal(taps, (int)run.Get("DataManager.Quest_List.m_arrQuestValue[0]"));
-            Assert.Equal(taps, (int)run.Get("DataManager.ReaderBoard.Readerboard_Sword"));
+            Assert.Equal(taps.Count, (int)run.Get("DataManager.Quest_List.m_arrQuestValue[0]"));
+            Assert.Equal(taps.Count, (int)run.Get("DataManager.ReaderBoard.Readerboard_Sword"));
             Assert.Equal(1, (int)run.Get("DataManager.UnLock.SwordIDX"));
             Assert.Contains("SwordGUI_Ctrl/m_LbSword_Level_2: LV: 2", screen);
             Assert.Contains("ObjectViewGUI_Ctrl/m_lbLevel: Lv.2", screen);
@@ -49,11 +27,10 @@ public class ForgeTests
     public void Job19_notice_window_shows_a_tip_once()
     {
         string data;
-        using (GameRun run = Forge())
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
             data = run.DataPath;
-            int taps = 0;
-            string screen = TapToLevel(run, 5, 400, ref taps);
+            string screen = run.TapToLevel(5, 400).Last();
             Assert.Contains("NoticeWnd_Ctrl/m_lbTitle: Time to Hunt", screen);
             Assert.Matches(@"NoticeWnd_Ctrl/m_lbScript: \S", screen);
             Assert.True((bool)run.Get("Character_Object.instance.gameObject.activeInHierarchy"));
@@ -84,11 +61,10 @@ public class ForgeTests
     [Fact]
     public void Job20_sale_window_offered_once_at_level_17_unpaid_grants_nothing()
     {
-        using (GameRun run = Forge())
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
             ExpBuff(run);
-            int taps = 0;
-            string screen = TapToLevel(run, 17, 400, ref taps);
+            string screen = run.TapToLevel(17, 400).Last();
             Assert.DoesNotContain("SaleWnd_Ctrl/", screen);     // the level-up popup comes first
             run.Do("click ObjectViewGUI_Ctrl.Evt_Btn_View");
             screen = run.Do("tap 360 640");
@@ -108,7 +84,7 @@ public class ForgeTests
     [Fact]
     public void Job26_timers_count_down_with_the_ticks()
     {
-        using (GameRun run = Forge())
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
             run.Do("click MainGUI_Ctrl.Evt_Btn_SwordIncrease");
             run.Do("click IncreaseSword_ScrollItem#0.Evt_Btn_Purchace");
@@ -128,23 +104,18 @@ public class ForgeTests
         }
     }
 
-    static int Sounds(GameRun run, string clip)
-    {
-        return ((System.Collections.Generic.List<string>)run.Get("UnityEngine.EngineHost.SoundsPlayed")).FindAll(c => c == clip).Count;
-    }
-
     [Fact]
     public void Forge_hits_from_exp_buff_open_page_and_auto_forge()
     {
-        using (GameRun run = Forge())
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
             // The EXP buff: each tap lands two hits that cannot fail.
             ExpBuff(run);
-            for (int i = 0; i < 5; i++) run.Do("tap 360 640");
+            run.Taps(5);
             run.Do("wait 0.2");
             Assert.Equal(10, (int)run.Get("DataManager.Sword_Data.nSword_EXP"));
-            Assert.Equal(10, Sounds(run, "Sound/HAMMER_SUCCESS"));
-            Assert.Equal(0, Sounds(run, "Sound/HAMMER_FAIL"));
+            Assert.Equal(10, run.Sounds("Sound/HAMMER_SUCCESS"));
+            Assert.Equal(0, run.Sounds("Sound/HAMMER_FAIL"));
 
             // A tap while a page is open is no hammer hit.
             run.Do("click MainGUI_Ctrl.Evt_Btn_SKillIncrease");
@@ -155,7 +126,7 @@ public class ForgeTests
             run.Do("click IncreaseSkill_ScrollItem#11.Evt_Btn_Purchace");
             run.Do("click MainGUI_Ctrl.Evt_Btn_PageClose");
             run.Do("wait 21");
-            Assert.Equal(19, Sounds(run, "Sound/HAMMER_SUCCESS"));
+            Assert.Equal(19, run.Sounds("Sound/HAMMER_SUCCESS"));
             Assert.Equal(5, (int)run.Get("DataManager.Quest_List.m_arrQuestValue[0]"));
         }
     }
@@ -163,11 +134,10 @@ public class ForgeTests
     [Fact]
     public void Sale_paid_grants_the_pack_and_its_purchase_timer_counts_down()
     {
-        using (GameRun run = Forge())
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
             ExpBuff(run);
-            int taps = 0;
-            TapToLevel(run, 17, 400, ref taps);
+            run.TapToLevel(17, 400);
             run.Do("click ObjectViewGUI_Ctrl.Evt_Btn_View");
             run.Do("tap 360 640");
             int gold = (int)run.Get("DataManager.Point_Data.nGold_Point");

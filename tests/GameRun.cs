@@ -1,10 +1,13 @@
 // Test harness: one game per run, in its own collectible AssemblyLoadContext (fresh statics of Stubs, Game
 // and Host), driven through the host's commands.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
+using System.Text.Json.Nodes;
+using Xunit;
 
 public sealed class GameRun : IDisposable
 {
@@ -32,6 +35,57 @@ public sealed class GameRun : IDisposable
 
     // One host command; returns what it printed.
     public string Do(string command) { return (string)m_Run.Invoke(m_Session, new object[] { command }); }
+
+    // The path of a fresh game: title Start, story Skip, then (wait) two seconds at the forge, where the tutorial
+    // pays its first reward and opens its first help window, which (close) is closed.
+    public GameRun ToForge(bool wait = true, bool close = false)
+    {
+        Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
+        Do("click StoryGUI_Ctrl.Evt_Btn_Skip");
+        if (wait) Do("wait 2");
+        if (close) Do("click TutorialWnd_Ctrl.Evt_Btn_Close");
+        return this;
+    }
+
+    // A data folder holding an edited save (SaveManager's JSON): a first game takes the path to the forge (wait as
+    // above) and quits, which saves; edit then changes the file, as a player far into the game would have it.
+    public static string SaveWith(Action<JsonNode> edit, bool wait = true)
+    {
+        string dir;
+        using (GameRun first = new GameRun())
+        {
+            first.ToForge(wait);
+            first.Do("quit");
+            dir = first.DataPath;
+        }
+        string file = Path.Combine(dir, "SWORD_SAVE_DATA.dat");
+        JsonNode save = JsonNode.Parse(File.ReadAllText(file));
+        edit(save);
+        File.WriteAllText(file, save.ToJsonString());
+        return dir;
+    }
+
+    // Taps the anvil (360 640) at most bound times, stopping once the sword is at the level; each tap's screen.
+    public List<string> Taps(int bound, int level = int.MaxValue)
+    {
+        List<string> screens = new List<string>();
+        while (screens.Count < bound && (int)Get("DataManager.Sword_Value.nLevel") < level) screens.Add(Do("tap 360 640"));
+        return screens;
+    }
+
+    // Taps as above and asserts that the sword reached the level within the bound.
+    public List<string> TapToLevel(int level, int bound)
+    {
+        List<string> screens = Taps(bound, level);
+        Assert.Equal(level, (int)Get("DataManager.Sword_Value.nLevel"));
+        return screens;
+    }
+
+    // How many plays of these clips the stand-in engine has recorded (EngineHost.SoundsPlayed).
+    public int Sounds(params string[] clips)
+    {
+        return ((List<string>)Get("UnityEngine.EngineHost.SoundsPlayed")).FindAll(c => Array.IndexOf(clips, c) >= 0).Count;
+    }
 
     // A static path read by reflection: "DataManager.Point_Data.nGold_Point", "DataManager.Quest_List.m_arrQuestValue[12]".
     public object Get(string path)
@@ -112,7 +166,7 @@ public sealed class GameRun : IDisposable
     {
         public Context() : base(isCollectible: true) { }
 
-        readonly System.Collections.Generic.Dictionary<string, Assembly> m_Loaded = new System.Collections.Generic.Dictionary<string, Assembly>();
+        readonly Dictionary<string, Assembly> m_Loaded = new Dictionary<string, Assembly>();
 
         public Assembly Load(string name) { return Load(new AssemblyName(name)); }
 

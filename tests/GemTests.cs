@@ -11,9 +11,7 @@ public class GemTests
     // A new game, story skipped, straight to the gem screen.
     static GameRun ToGems()
     {
-        GameRun run = new GameRun();
-        run.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
-        run.Do("click StoryGUI_Ctrl.Evt_Btn_Skip");
+        GameRun run = new GameRun().ToForge(wait: false);
         run.Do("click GUIManager.Evt_Btn_Upgrade");
         return run;
     }

@@ -8,7 +8,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Text.Json.Nodes;
 using Xunit;
 
 public class HuntBossTests
@@ -16,36 +15,10 @@ public class HuntBossTests
     const string Hunt = "GUIManager.instance.m_cGameManager.m_cHunt_Ctrl.";
     const string Game = "GUIManager.instance.m_cGameManager.";
 
-    // A fresh game: the story, then the forge where the tutorial's first reward is paid.
-    static void ToForge(GameRun run)
-    {
-        run.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
-        run.Do("click StoryGUI_Ctrl.Evt_Btn_Skip");
-        run.Do("wait 2");
-    }
-
-    // A data folder holding a save (SaveManager's JSON): a first game reaches the forge and quits, which
-    // saves; the test then edits the file, as a player far into the game would have it, before its run.
-    static string SaveWith(Action<JsonNode> edit)
-    {
-        string dir;
-        using (GameRun first = new GameRun())
-        {
-            ToForge(first);
-            first.Do("quit");
-            dir = first.DataPath;
-        }
-        string file = Path.Combine(dir, "SWORD_SAVE_DATA.dat");
-        JsonNode save = JsonNode.Parse(File.ReadAllText(file));
-        edit(save);
-        File.WriteAllText(file, save.ToJsonString());
-        return dir;
-    }
-
     // A strong sword: level 60 (8014 damage, 39 stamina) with 20 stamina levels, bosses unlocked up to bossIDX.
     static string StrongSave(int bossIDX)
     {
-        return SaveWith(s =>
+        return GameRun.SaveWith(s =>
         {
             s["Sword_Data"]["nSword_IDX"] = 59;
             s["Sword_Data"]["nStamina_Level"] = 20;
@@ -136,9 +109,8 @@ public class HuntBossTests
     [Fact]
     public void Hunt_swipes_kill_for_gold_advance_the_stage_and_end_in_the_stage_over_window()
     {
-        using (GameRun run = new GameRun())
+        using (GameRun run = new GameRun().ToForge())
         {
-            ToForge(run);
             run.Do("click MainGUI_Ctrl.Evt_Btn_Hunt");
             string screen = run.Do("click StageSelcte_Wnd.Evt_Btn_Hunt_Stage StageBtn_Object#0");
             Assert.Contains("HuntGUI_Ctrl/m_LbStage: Stage 1", screen);
@@ -173,44 +145,35 @@ public class HuntBossTests
         }
     }
 
-    // How many of these clips have played (EngineHost.SoundsPlayed): swings and hits tell themselves by their sounds.
-    static int Sounds(GameRun run, params string[] clips)
-    {
-        int n = 0;
-        foreach (object clip in (IList)run.Get("UnityEngine.EngineHost.SoundsPlayed")) if (Array.IndexOf(clips, clip) >= 0) n++;
-        return n;
-    }
-
     // Combo and auto-hunt swings start at a monster's middle (its place + (0, 1)), so each lands on a monster.
     [Fact]
     public void Hunt_combo_button_and_auto_hunt_swing_from_a_monster_and_hit()
     {
         string[] swing = { "Sound/ATTACK" }, hit = { "Sound/MONSTER_DAMAGE", "Sound/MONSTER_CRITICAL_DAMAGE" };
-        using (GameRun run = new GameRun())
+        using (GameRun run = new GameRun().ToForge())
         {
-            ToForge(run);
             run.Do("click MainGUI_Ctrl.Evt_Btn_SKillIncrease");
             run.Do("click IncreaseSkill_ScrollItem#14.Evt_Btn_Purchace");    // auto hunt Lv.1: a swing every 10 s
             Assert.Equal(1, run.Get("DataManager.Skill_Data.nAuto_Hunt_LV"));
             run.Do("click MainGUI_Ctrl.Evt_Btn_PageClose");
             run.Do("click MainGUI_Ctrl.Evt_Btn_Hunt");
             run.Do("click StageSelcte_Wnd.Evt_Btn_Hunt_Stage StageBtn_Object#0");
-            int swings = Sounds(run, swing), hits = Sounds(run, hit);
+            int swings = run.Sounds(swing), hits = run.Sounds(hit);
 
             // Held half a second, the combo button swings twice (0.28 s apart), one stamina each.
             run.Do("click HuntGUI_Ctrl.Evt_Btn_ComboAttack_Press");
             run.Do("wait 0.5");
             run.Do("click HuntGUI_Ctrl.Evt_Btn_ComboAttack_Release");
             run.Do("wait 1");
-            Assert.Equal(swings + 2, Sounds(run, swing));
-            Assert.True(Sounds(run, hit) >= hits + 2);
+            Assert.Equal(swings + 2, run.Sounds(swing));
+            Assert.True(run.Sounds(hit) >= hits + 2);
             Assert.Equal(8f, run.Get("DataManager.m_fSword_Stamina_Hunt"));
 
             // Ten seconds into the hunt the auto skill swings once from a monster towards another and restarts its timer.
-            hits = Sounds(run, hit);
+            hits = run.Sounds(hit);
             run.Do("wait 9.5");
-            Assert.Equal(swings + 3, Sounds(run, swing));
-            Assert.True(Sounds(run, hit) >= hits + 1);
+            Assert.Equal(swings + 3, run.Sounds(swing));
+            Assert.True(run.Sounds(hit) >= hits + 1);
             Assert.InRange((float)run.Get("DataManager.Cool_Time.nAuto_Hunt_Sec"), 8f, 10f);
         }
     }
@@ -306,7 +269,7 @@ public class HuntBossTests
     [Fact]
     public void Boss_4_weak_points_take_triple_damage_and_a_landed_boss_5_fireball_loses_the_fight()
     {
-        using (GameRun run = new GameRun(SaveWith(s => { s["Sword_Data"]["nSword_IDX"] = 20; s["UnLock"]["BossIDX"] = 4; })))
+        using (GameRun run = new GameRun(GameRun.SaveWith(s => { s["Sword_Data"]["nSword_IDX"] = 20; s["UnLock"]["BossIDX"] = 4; })))
         {
             run.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
             int plain = (int)run.Call("DataManager.Get_Attack_Damage", false), critical = (int)run.Call("DataManager.Get_Attack_Damage", true);

@@ -5,31 +5,6 @@ using Xunit;
 
 public class PagesTests
 {
-    // A fresh game to the forge: story skipped, the tutorial's first window closed.
-    static GameRun Begin(GameRun run)
-    {
-        run.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
-        run.Do("click StoryGUI_Ctrl.Evt_Btn_Skip");
-        run.Do("wait 2");
-        run.Do("click TutorialWnd_Ctrl.Evt_Btn_Close");
-        return run;
-    }
-
-    static string Hammer(GameRun run, int taps)
-    {
-        string all = "";
-        for (int i = 0; i < taps; i++) all += run.Do("tap 360 640");
-        return all;
-    }
-
-    static string ForgeTo(GameRun run, int level)
-    {
-        string all = "";
-        for (int i = 0; i < 3000 && (int)run.Get("DataManager.Sword_Value.nLevel") < level; i++) all += run.Do("tap 360 640");
-        Assert.Equal(level, (int)run.Get("DataManager.Sword_Value.nLevel"));
-        return all;
-    }
-
     static int Abrasive(GameRun run) { return (int)run.Get("DataManager.Point_Data.nAbrasive_Point"); }
     static int Gold(GameRun run) { return (int)run.Get("DataManager.Point_Data.nGold_Point"); }
 
@@ -39,9 +14,9 @@ public class PagesTests
     [Fact]
     public void Library_shows_unlocked_entries_and_an_entry_opens_the_object_view()
     {
-        using (GameRun run = Begin(new GameRun()))
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
-            ForgeTo(run, 4);
+            run.TapToLevel(4, 3000);
             string lib = run.Do("click MainGUI_Ctrl.Evt_Btn_Library");
             Assert.Contains(SwordRow + "#0/m_btnInven_3 [enabled]", lib);
             Assert.Contains(SwordRow + "#1/m_btnInven_1 [enabled]", lib);
@@ -71,9 +46,9 @@ public class PagesTests
     [Fact]
     public void Quests_claim_one_claim_all_and_every_fifth_claim_all_shows_an_ad()
     {
-        using (GameRun run = Begin(new GameRun()))
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
-            Hammer(run, 100);
+            run.Taps(100);
             string page = run.Do("click MainGUI_Ctrl.Evt_Btn_Quest");
             Assert.Contains("m_Quest_ScrollItem(Clone)#0/m_lb_ClearValue: 100 / 100", page);
             Assert.Contains("m_Quest_ScrollItem(Clone)#0/m_BtnGetPoint [enabled]", page);
@@ -89,7 +64,7 @@ public class PagesTests
             for (int round = 1; round <= 5; round++)
             {
                 run.Do("click MainGUI_Ctrl.Evt_Btn_PageClose");
-                Hammer(run, 100);
+                run.Taps(100);
                 Assert.Contains("Quest_Ctrl/m_btnGetPointAll [enabled]", run.Do("click MainGUI_Ctrl.Evt_Btn_Quest"));
                 abrasive = Abrasive(run);
                 string all = run.Do("click Quest_Ctrl.Evt_Btn_GetPointAll");
@@ -107,10 +82,10 @@ public class PagesTests
     public void Milestone_reward_is_claimed_once_and_the_claim_is_saved()
     {
         string dataPath;
-        using (GameRun run = Begin(new GameRun()))
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
             dataPath = run.DataPath;
-            ForgeTo(run, 10);
+            run.TapToLevel(10, 3000);
             string page = run.Do("click MainGUI_Ctrl.Evt_Btn_Reward");
             Assert.Contains(Row10 + "m_lb_ClearValue: 10 / 10", page);
             Assert.Contains(Row10 + "m_BtnGetReward [enabled]", page);
@@ -141,7 +116,7 @@ public class PagesTests
     public void Setup_sound_and_music_toggles_language_urls_credits_and_quit()
     {
         string dataPath;
-        using (GameRun run = Begin(new GameRun()))
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
             dataPath = run.DataPath;
             run.Do("click MainGUI_Ctrl.Evt_Btn_PageSetup");
@@ -156,7 +131,7 @@ public class PagesTests
             Assert.Contains("music: Music/SWORD_UPGRADE", musicOn);
             Assert.DoesNotMatch("sounds:.*Sound/", musicOn);
             run.Do("click MainGUI_Ctrl.Evt_Btn_PageClose");
-            Assert.DoesNotMatch("sounds:.*Sound/", Hammer(run, 5));
+            Assert.DoesNotMatch("sounds:.*Sound/", string.Concat(run.Taps(5)));
             run.Do("click MainGUI_Ctrl.Evt_Btn_PageSetup");
             run.Do("click Setup_Ctrl.Evt_Btn_SoundSetup");
             Assert.Contains("sounds: Sound/BUTTON", run.Do("click Setup_Ctrl.Evt_Btn_Sound"));
@@ -190,7 +165,7 @@ public class PagesTests
     [Fact]
     public void Setup_coupons_through_the_IGAWorks_dialog_and_the_coupon_table()
     {
-        using (GameRun run = Begin(new GameRun()))
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
             run.Do("click MainGUI_Ctrl.Evt_Btn_PageSetup");
             int abrasive = Abrasive(run);
@@ -224,10 +199,10 @@ public class PagesTests
     public void Cloud_save_then_load_replaces_the_local_save_and_quits()
     {
         string dataPath;
-        using (GameRun run = Begin(new GameRun()))
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
             dataPath = run.DataPath;
-            Hammer(run, 10);
+            run.Taps(10);
             run.Do("click MainGUI_Ctrl.Evt_Btn_PageSetup");
             Assert.Contains("m_objCloud_SaveOK/m_LbBtnCloudSaveOK", run.Do("click Setup_Ctrl.Evt_Btn_SaveData"));
             string saved = run.Do("click Setup_Ctrl.Evt_Btn_SaveData_OK");
@@ -237,7 +212,7 @@ public class PagesTests
             Assert.False(run.Ended);
 
             run.Do("click MainGUI_Ctrl.Evt_Btn_PageClose");
-            Hammer(run, 10);
+            run.Taps(10);
             Assert.Equal(20, (int)run.Get("DataManager.Quest_List.m_arrQuestValue[0]"));
             run.Do("click MainGUI_Ctrl.Evt_Btn_PageSetup");
             Assert.Contains("m_objCloud_LoadOK/m_LbBtnCloudLoadOK", run.Do("click Setup_Ctrl.Evt_Btn_ReloadData"));
@@ -257,11 +232,11 @@ public class PagesTests
     [Fact]
     public void Achievements_and_leaderboards_reach_the_social_platform()
     {
-        using (GameRun run = Begin(new GameRun()))
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
             var achievements = (IDictionary<string, double>)run.Get("GooglePlayGames.PlayGamesPlatform.ReportedAchievements");
             var scores = (IDictionary<string, long>)run.Get("GooglePlayGames.PlayGamesPlatform.ReportedScores");
-            Assert.Contains("[ARCHIEVE] Sucess to Report Archieve Kind : Archieve_Level1_Sword", Hammer(run, 100));
+            Assert.Contains("[ARCHIEVE] Sucess to Report Archieve Kind : Archieve_Level1_Sword", string.Concat(run.Taps(100)));
             Assert.Equal(100.0, achievements["YOUR_ACHIEVEMENT_ID_LEVEL1_SWORD"]);
             Assert.False(achievements.ContainsKey("YOUR_ACHIEVEMENT_ID_LEVEL2_SWORD"));
             Assert.Contains("[PlayGames] achievements: YOUR_ACHIEVEMENT_ID_LEVEL1_SWORD 100%", run.Do("click ArchieveManager.Req_ShowArchieveGUI"));
@@ -279,7 +254,7 @@ public class PagesTests
     [Fact]
     public void Speed_hack_closes_the_game()
     {
-        using (GameRun run = Begin(new GameRun()))
+        using (GameRun run = new GameRun().ToForge(close: true))
         {
             run.Do("wait 5");
             Assert.False(run.Ended);
@@ -302,9 +277,9 @@ public class PagesTests
             Assert.Contains("[IGAWorks] Adbrix.retention GET_GOLD_0", boot);
             Assert.DoesNotContain("Adbrix.retention BUY_", boot);
 
-            Begin(run);
-            Assert.Contains("[IGAWorks] Adbrix.firstTimeExperience DONE_SWORDLEVEL_2", ForgeTo(run, 2));
-            Assert.Contains("[IGAWorks] Adbrix.retention CLEAR_MISSON_0", Hammer(run, 100 - (int)run.Get("DataManager.Quest_List.m_arrQuestValue[0]")));
+            run.ToForge(close: true);
+            Assert.Contains("[IGAWorks] Adbrix.firstTimeExperience DONE_SWORDLEVEL_2", string.Concat(run.TapToLevel(2, 3000)));
+            Assert.Contains("[IGAWorks] Adbrix.retention CLEAR_MISSON_0", string.Concat(run.Taps(100 - (int)run.Get("DataManager.Quest_List.m_arrQuestValue[0]"))));
             Assert.DoesNotContain("Adbrix.retention BUY_", run.Do("click MainGUI_Ctrl.Evt_Btn_SwordIncrease"));
             Assert.Contains("[IGAWorks] Common.endSession", run.Do("quit"));
         }

@@ -4,21 +4,13 @@ using Xunit;
 
 public class ShopTests
 {
-	static GameRun Start()
-	{
-		GameRun run = new GameRun();
-		run.Do( "click TitleGUI_Ctrl.Evt_Btn_GameStart" );
-		run.Do( "click StoryGUI_Ctrl.Evt_Btn_Skip" );
-		return run;
-	}
-
 	static int Int( GameRun run, string path ) { return System.Convert.ToInt32( run.Get( path ) ); }
 
 	// Job 8: the unpaid store grants nothing; a paid one goes through the validator and grants once.
 	[Fact]
 	public void Shop_purchase_grants_only_when_paid_and_only_once()
 	{
-		using( GameRun run = Start() )
+		using( GameRun run = new GameRun().ToForge( wait: false ) )
 		{
 			string shop = run.Do( "click MainGUI_Ctrl.Evt_Btn_PageShop" );
 			Assert.Contains( "m_Shop_ScrollItem(Clone)#10/m_objShop_GUI/m_lb_Title: 9,000,000 Gold", shop );
@@ -45,7 +37,7 @@ public class ShopTests
 	[Fact]
 	public void Shop_timed_item_counts_down_and_refuses_a_repurchase_meanwhile()
 	{
-		using( GameRun run = Start() )
+		using( GameRun run = new GameRun().ToForge( wait: false ) )
 		{
 			run.Call( "UnityEngine.Purchasing.StandInStore.set_Pays", true );
 			run.Do( "click MainGUI_Ctrl.Evt_Btn_PageShop" );
@@ -67,7 +59,7 @@ public class ShopTests
 	[Fact]
 	public void Sword_increase_page_buys_levels_and_ad_buffs()
 	{
-		using( GameRun run = Start() )
+		using( GameRun run = new GameRun().ToForge( wait: false ) )
 		{
 			int gold = Int( run, "DataManager.Point_Data.nGold_Point" );
 			int abrasive = Int( run, "DataManager.Point_Data.nAbrasive_Point" );
@@ -99,7 +91,7 @@ public class ShopTests
 	[Fact]
 	public void Skill_increase_page_buys_skills_and_the_ad_reward()
 	{
-		using( GameRun run = Start() )
+		using( GameRun run = new GameRun().ToForge( wait: false ) )
 		{
 			run.Do( "click MainGUI_Ctrl.Evt_Btn_SKillIncrease" );
 			int gold = Int( run, "DataManager.Point_Data.nGold_Point" );
@@ -127,7 +119,7 @@ public class ShopTests
 	[Fact]
 	public void Equipment_purchase_raises_one_slot()
 	{
-		using( GameRun run = Start() )
+		using( GameRun run = new GameRun().ToForge( wait: false ) )
 		{
 			run.Do( "click MainGUI_Ctrl.Evt_Btn_Equipmnet" );
 			Assert.Equal( 500, Int( run, "DataManager.Point_Data.nAbrasive_Point" ) );
