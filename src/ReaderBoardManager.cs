@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// Reports the scores to the Play Games leaderboards through Social, as ArchieveManager does for
-// the achievements.
+// Reports the scores to the Play Games leaderboards through Social and shows the boards, as
+// ArchieveManager does for the achievements.
 public class ReaderBoardManager : MonoBehaviour {
 
 	public enum ReaderBoardEnum
@@ -24,6 +24,17 @@ public class ReaderBoardManager : MonoBehaviour {
 	// runs, so there is nothing to set up.
 	public void InitReaderBoard()
 	{
+	}
+
+	public void Req_ShowReaderBoardGUI()
+	{
+		// As ArchieveManager.Req_ShowArchieveGUI: shows the boards only when signed in, otherwise starts a login.
+		if (Social.localUser.authenticated) {
+			LogManager.instance.Req_Report_Log("Show ReaderBoard", Enum.LOG.GPGS);
+			Social.Active.ShowLeaderboardUI ();
+		} else {
+			GooglePlayManager.instance.LoginGPGS ();
+		}
 	}
 
 	public void Req_ReportReaderBoard(ReaderBoardEnum kind, int nScore)

@@ -252,6 +252,23 @@ public class PagesTests
     }
 
     [Fact]
+    public void Ranking_shows_the_scores_a_cloud_save_reported()
+    {
+        string dataPath = GameRun.SaveWith(s => { s["ReaderBoard"]["Readerboard_Sword"] = 4321; s["ReaderBoard"]["Readerboard_Gem"] = 77; });
+        using (GameRun run = new GameRun(dataPath))
+        {
+            run.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
+            run.Do("click MainGUI_Ctrl.Evt_Btn_PageSetup");
+            run.Do("click Setup_Ctrl.Evt_Btn_SaveData");
+            run.Do("click Setup_Ctrl.Evt_Btn_SaveData_OK");
+            string boards = run.Do("click ReaderBoardManager.Req_ShowReaderBoardGUI");
+            Assert.Contains("[PlayGames] leaderboards: ", boards);
+            Assert.Contains("YOUR_LEADERBOARD_ID_SWORD 4321", boards);
+            Assert.Contains("YOUR_LEADERBOARD_ID_GEM 77", boards);
+        }
+    }
+
+    [Fact]
     public void Speed_hack_closes_the_game()
     {
         using (GameRun run = new GameRun().ToForge(close: true))

@@ -105,6 +105,14 @@ namespace GooglePlayGames
             EngineHost.Out.WriteLine("[PlayGames] achievements: " + list);
         }
 
+        public void ShowLeaderboardUI()
+        {
+            string list = ReportedScores.Count == 0
+                ? "none"
+                : string.Join(", ", ReportedScores.Select(s => s.Key + " " + s.Value));
+            EngineHost.Out.WriteLine("[PlayGames] leaderboards: " + list);
+        }
+
         class LocalPlayer : ILocalUser
         {
             const string PlayerName = "Player";

@@ -23,6 +23,7 @@ namespace UnityEngine.SocialPlatforms
         void ReportProgress(string achievementID, double progress, Action<bool> callback);
         void ReportScore(long score, string board, Action<bool> callback);
         void ShowAchievementsUI();
+        void ShowLeaderboardUI();
     }
 }
 
@@ -85,6 +86,10 @@ namespace UnityEngine
             }
 
             public void ShowAchievementsUI()
+            {
+            }
+
+            public void ShowLeaderboardUI()
             {
             }
         }
