@@ -229,6 +229,8 @@ public class PVPGUI_Ctrl : MonoBehaviour {
 	public void Req_Fight_Result( bool bWin ) {
 		
 		// Rewards are zero on a loss; a win also sets the PVP cool time to 300.
+		// The time limit stops here, so it cannot end the fight again behind the result window.
+		CancelInvoke("Invoke_TimeLimit");
 		DataManager.Update_PVP_Data (bWin);
 
 		int nGold = 0, nAbrasive = 0;

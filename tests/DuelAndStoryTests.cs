@@ -84,14 +84,16 @@ public class DuelAndStoryTests
             FightToWin(run);
             Assert.Matches(@"m_objWnd_StageClear/m_LbGoldCnt: .*: " + level * 1000 + "\n", run.Do("wait 2.1"));
             Assert.True((bool)run.Get("PVPGUI_Ctrl.instance.m_texWin.gameObject.activeInHierarchy"));
+            // The 100 s time limit runs out behind the result window: the win stays paid once, its cooldown set once.
+            run.Do("wait 110");
             Assert.Equal(gold + level * 1000, Int(run, "DataManager.Point_Data.nGold_Point"));
             Assert.Equal(abrasive + level * 2, Int(run, "DataManager.Point_Data.nAbrasive_Point"));
             Assert.Equal(1, Int(run, "DataManager.PVP_Data.nWinCount"));
-            Assert.InRange(Int(run, "DataManager.Cool_Time.nPVP"), 299, 300);
+            Assert.InRange(Int(run, "DataManager.Cool_Time.nPVP"), 189, 190);
 
             run.Do("click PVPGUI_Ctrl.Evt_Btn_StageClose_OK");
             Assert.Equal("SWORD_UPGRADE", run.Get("DataManager.m_nGameState").ToString());
-            Assert.Matches(@"m_LbPVPWarn: .*0[45]:\d\d", run.Do("click MainGUI_Ctrl.Evt_Btn_PvP"));
+            Assert.Matches(@"m_LbPVPWarn: .*03:[01]\d", run.Do("click MainGUI_Ctrl.Evt_Btn_PvP"));
         }
     }
 
