@@ -133,7 +133,8 @@ public static class SceneTable
         ["PVPGUI_Ctrl.m_LbMsgQuit m_LbBtnOK m_LbBtnNo"] = "under m_objWnd_StageClose",
         ["PVPGUI_Ctrl.m_LbMsgHelp"] = "under m_objMsg_Rule",
         ["PVPGUI_Ctrl.m_btnMove_F m_btnMove_B m_btnDefence m_btnAttack m_btnAttackHeavy"] = "under m_objPlayGUI",
-        ["PVP_FindPlayerGUI_Ctrl"] = "under PVPGUI_Ctrl.m_objWnd_FindPlayer",
+        ["PVP_FindPlayerGUI_Ctrl"] = "under PVPGUI_Ctrl",
+        ["PVPGUI_Ctrl.m_objWnd_FindPlayer"] = "on m_cPVP_FindPlayerGUI_Ctrl",    // the matching window is that panel: it shows it, FIGHT! hides it
         ["SaleWnd_Ctrl.m_lbSaleTitle m_lbSaleScript m_lbSaleRate m_lbSalePrice m_lbSaleWarn"] = "under m_objSaleLabels",
         ["SaleWnd_Ctrl.m_lbShopTitle m_lbShopTitle_Script m_lbShopScript m_lbShopPrice m_lbShopWarn"] = "under m_objShopLabels",
         ["Setup_Ctrl.m_lbSetupTitle m_lbBtnCloudSave m_lbBtnCloudLoad m_lbBtnSoundSetup m_lbBtnLangSetup m_lbBtnReview m_lbBtnCoupon m_lbBtnCredit m_lbBtnQuitGame"] = "under m_objSetup",

@@ -123,6 +123,11 @@ public class DuelAndStoryTests
             run.Do("click MainGUI_Ctrl.Evt_Btn_Boss");
             run.Do("tap Boss_ScrollItem#2");
             Assert.Equal("BOSS_3", run.Get("DataManager.m_nGameState").ToString());
+
+            // The boss-2 duel hid the matching window; a duel after it (boss 3 left) shows it again.
+            run.Do("click BossGUI_Ctrl.Evt_Btn_Close");
+            run.Do("click BossGUI_Ctrl.Evt_Btn_StageClose_OK");
+            Assert.Matches(@"(?s)lb_Player_Inform: .*m_LbMatching: ", run.Do("click MainGUI_Ctrl.Evt_Btn_PvP"));
         }
     }
 
