@@ -16,6 +16,7 @@ public static class SceneTable
         ["PVP_Ctrl.m_cEnemy_Object"] = "rot 0 180 0",                 // faces the player: its own x axis points left
         ["BossBody_Object"] = "own; add CircleCollider2D",      // bosses 4 and 5
         ["Boss_Ctrl_1 Boss_Ctrl_3"] = "inactive",                 // shown by Req_Activate_Ctrl only: the throws tell both of them
+        ["Boss_Ctrl_4.m_cBossBody"] = "under m_objBoss",        // hidden with the boss at its death (boss 5 hides its body itself)
         ["BossWeak_Object"] = "add CircleCollider2D",
         ["BossThrow_Object"] = "add CircleCollider2D",
         ["BossFire_Object"] = "add CircleCollider2D SpriteRenderer",
@@ -44,7 +45,7 @@ public static class SceneTable
         ["EffectManager.m_arrEffects[0] m_arrEffects[1] m_arrEffects[2] m_arrEffects[24] m_arrEffects[25]"] = "len 32; add Effect_Destroyer ParticleSystem; anim Hammer_Hit_Ani",
         ["TutorialWnd_Ctrl.m_arrHelpWnds"] = "len 4",
         ["TutorialWnd_Ctrl.m_arrLbClose"] = "len 4; under m_arrHelpWnds",
-        ["Boss_Ctrl_4.m_arrBossWeak"] = "len 2",
+        ["Boss_Ctrl_4.m_arrBossWeak"] = "len 2; under m_objBoss",
         ["PVP_Ctrl.m_arrCloudAni"] = "len 2",
         ["Attack_Ctrl.m_arrMatAttack"] = "len 2",
 

@@ -254,6 +254,10 @@ public class HuntBossTests
                 float camY = (float)run.Get("UnityEngine.Camera.main.transform.position.y");
                 run.Do(Drag(x - 0.5f, y, x + 0.5f, y, camX, camY));
                 Assert.Equal(0, run.Get("DataManager.m_nBossHP"));
+                // The body is gone: swipes at its place do not kill the boss again.
+                int explosions = run.Sounds("Sound/EXPLOSION");
+                for (int i = 0; i < 3; i++) run.Do(Drag(x - 0.5f, y, x + 0.5f, y, camX, camY));
+                Assert.Equal(explosions, run.Sounds("Sound/EXPLOSION"));
                 run.Do("wait 1.1");
                 Assert.True((bool)run.Get("GUIManager.instance.m_cBossGUI_Ctrl.m_objtex_Win.active"));
                 run.Do("click BossGUI_Ctrl.Evt_Btn_StageClose_OK");
