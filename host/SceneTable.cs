@@ -16,6 +16,7 @@ public static class SceneTable
         ["PVP_Ctrl.m_cEnemy_Object"] = "rot 0 180 0",                 // faces the player: its own x axis points left
         ["BossBody_Object"] = "own; add CircleCollider2D",      // bosses 4 and 5
         ["Boss_Ctrl_1 Boss_Ctrl_3"] = "inactive",                 // shown by Req_Activate_Ctrl only: the throws tell both of them
+        ["Boss_Ctrl_4.m_cBossBody"] = "under m_objBoss",        // hidden with the boss at its death (boss 5 hides its body itself)
         ["BossWeak_Object"] = "add CircleCollider2D",
         ["BossThrow_Object"] = "add CircleCollider2D",
         ["BossFire_Object"] = "add CircleCollider2D SpriteRenderer",
@@ -44,7 +45,7 @@ public static class SceneTable
         ["EffectManager.m_arrEffects[0] m_arrEffects[1] m_arrEffects[2] m_arrEffects[24] m_arrEffects[25]"] = "len 32; add Effect_Destroyer ParticleSystem; anim Hammer_Hit_Ani",
         ["TutorialWnd_Ctrl.m_arrHelpWnds"] = "len 4",
         ["TutorialWnd_Ctrl.m_arrLbClose"] = "len 4; under m_arrHelpWnds",
-        ["Boss_Ctrl_4.m_arrBossWeak"] = "len 2",
+        ["Boss_Ctrl_4.m_arrBossWeak"] = "len 2; under m_objBoss",
         ["PVP_Ctrl.m_arrCloudAni"] = "len 2",
         ["Attack_Ctrl.m_arrMatAttack"] = "len 2",
 
@@ -133,7 +134,8 @@ public static class SceneTable
         ["PVPGUI_Ctrl.m_LbMsgQuit m_LbBtnOK m_LbBtnNo"] = "under m_objWnd_StageClose",
         ["PVPGUI_Ctrl.m_LbMsgHelp"] = "under m_objMsg_Rule",
         ["PVPGUI_Ctrl.m_btnMove_F m_btnMove_B m_btnDefence m_btnAttack m_btnAttackHeavy"] = "under m_objPlayGUI",
-        ["PVP_FindPlayerGUI_Ctrl"] = "under PVPGUI_Ctrl.m_objWnd_FindPlayer",
+        ["PVP_FindPlayerGUI_Ctrl"] = "under PVPGUI_Ctrl",
+        ["PVPGUI_Ctrl.m_objWnd_FindPlayer"] = "on m_cPVP_FindPlayerGUI_Ctrl",    // the matching window is that panel: it shows it, FIGHT! hides it
         ["SaleWnd_Ctrl.m_lbSaleTitle m_lbSaleScript m_lbSaleRate m_lbSalePrice m_lbSaleWarn"] = "under m_objSaleLabels",
         ["SaleWnd_Ctrl.m_lbShopTitle m_lbShopTitle_Script m_lbShopScript m_lbShopPrice m_lbShopWarn"] = "under m_objShopLabels",
         ["Setup_Ctrl.m_lbSetupTitle m_lbBtnCloudSave m_lbBtnCloudLoad m_lbBtnSoundSetup m_lbBtnLangSetup m_lbBtnReview m_lbBtnCoupon m_lbBtnCredit m_lbBtnQuitGame"] = "under m_objSetup",
