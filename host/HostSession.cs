@@ -1,5 +1,5 @@
 // The start's session: loads the scene from MainManager, runs the frame loop on typed commands and prints
-// the screen (labels, buttons, sliders, music and sounds) after each.
+// the screen (labels, buttons, sliders, sprites in the camera's view, music and sounds) after each.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -239,6 +239,7 @@ public class HostSession
     {
         StringBuilder sb = new StringBuilder();
         string music = null;
+        Camera camera = Camera.main;
         foreach (GameObject go in EngineHost.SceneObjects())
         {
             if (!go.activeInHierarchy) continue;
@@ -247,6 +248,7 @@ public class HostSession
                 if (c is UILabel label && label.enabled) sb.AppendLine(Path(go) + ": " + label.text.Replace("\n", "\\n"));
                 else if (c is UIButton button) sb.AppendLine(Path(go) + (button.isEnabled ? " [enabled]" : " [disabled]"));
                 else if (c is UISlider slider && slider.enabled) sb.AppendLine(Path(go) + " = " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
+                else if (c is SpriteRenderer sprite && sprite.enabled && InView(camera, go, out string point)) sb.AppendLine("sprite " + Path(go) + (sprite.sprite == null ? "" : ": " + sprite.sprite.name) + " @ " + point);
                 else if (c is AudioSource source && source.loop && source.isPlaying && source.clip != null) music = source.clip.name;
             }
         }
@@ -256,6 +258,14 @@ public class HostSession
         if (sounds.Count > m_SoundsShown) sb.AppendLine("sounds: " + string.Join(", ", sounds.Skip(m_SoundsShown)));
         m_SoundsShown = sounds.Count;
         return sb.ToString();
+    }
+
+    // The object's screen point through the main camera ("x,y", as tap and drag take it) if it is within the screen.
+    static bool InView(Camera camera, GameObject go, out string point)
+    {
+        Vector3 p = camera == null ? new Vector3(-1f, -1f, 0f) : camera.WorldToScreenPoint(go.transform.position);
+        point = (int)Math.Round(p.x) + "," + (int)Math.Round(p.y);
+        return p.x >= 0f && p.x <= 720f && p.y >= 0f && p.y <= 1280f;
     }
 
     // Names from the root; a name that several siblings share gets #k.
