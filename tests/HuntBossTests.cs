@@ -7,7 +7,7 @@ using System.Collections;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
+using System.Text.RegularExpressions;
 using Xunit;
 
 public class HuntBossTests
@@ -26,47 +26,50 @@ public class HuntBossTests
         });
     }
 
-    static object Member(object o, string name)
-    {
-        const BindingFlags All = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
-        FieldInfo f = o.GetType().GetField(name, All);
-        return f != null ? f.GetValue(o) : o.GetType().GetProperty(name, All).GetValue(o);
-    }
-
     static string Drag(float x1, float y1, float x2, float y2, float camX, float camY)
     {
         Func<float, float, string> px = (w, c) => ((w - c) * 100f).ToString("0", CultureInfo.InvariantCulture);
         return "drag " + px(x1 - camX, -360f / 100f) + " " + px(y1 - camY, -640f / 100f) + " " + px(x2 - camX, -360f / 100f) + " " + px(y2 - camY, -640f / 100f);
     }
 
-    // Cuts thrown objects, never the traps, until the result window opens: each swipe goes across the
-    // lowest object where it will be a few frames on (read from its place and speed), clear of every trap.
-    static void CutThrows(GameRun run, string group)
+    // The throws on screen, read off its sprite lines: place in screen px / 100, and whether it is an egg.
+    static System.Collections.Generic.List<(float x, float y, bool egg)> Thrown(string screen)
     {
-        float camX = (float)run.Get("UnityEngine.Camera.main.transform.position.x");
-        float camY = (float)run.Get("UnityEngine.Camera.main.transform.position.y");
-        for (int step = 0; step < 2000 && !(bool)run.Get("GUIManager.instance.m_cBossGUI_Ctrl.m_objWnd_StageClear.active"); step++)
+        return Regex.Matches(screen, @"^sprite \S*/m_objThrowGroup/\S+?(: \S+)? @ (\d+),(\d+)$", RegexOptions.Multiline)
+            .Select(m => (int.Parse(m.Groups[2].Value) / 100f, int.Parse(m.Groups[3].Value) / 100f, m.Groups[1].Value.EndsWith("/Egg"))).ToList();
+    }
+
+    // Cuts the throws, never the eggs, until the result window opens, as a player reading the screen: two screens a frame
+    // apart give each one's place and speed (matched to the nearest of its kind); each swipe goes across the lowest throw
+    // where it will be a few frames on, clear of every egg. Returns how many egg sightings there were.
+    static int CutThrows(GameRun run)
+    {
+        int eggs = 0;
+        for (int step = 0; step < 1500 && !(bool)run.Get("GUIManager.instance.m_cBossGUI_Ctrl.m_objWnd_StageClear.active"); step++)
         {
+            var before = Thrown(run.Do("frames 1"));
             var throws = new System.Collections.Generic.List<float[]>();
             var traps = new System.Collections.Generic.List<float[]>();
-            foreach (object t in (IList)run.Get(group + ".transform.m_Children"))
+            bool unknownEgg = false;
+            foreach (var o in Thrown(run.Do("frames 1")))
             {
-                object go = Member(t, "gameObject"), p = Member(t, "position"), v = null;
-                foreach (object c in (IList)Member(go, "m_Components")) if (c.GetType().Name == "Rigidbody2D") v = Member(c, "m_Velocity");
-                float[] o = { (float)Member(p, "x"), (float)Member(p, "y"), (float)Member(v, "x"), (float)Member(v, "y") };
-                if (((string)Member(go, "name")).Contains("Trap")) traps.Add(o);
-                else throws.Add(o);
+                var was = before.Where(b => b.egg == o.egg && Math.Abs(b.x - o.x) + Math.Abs(b.y - o.y) < 0.6f).OrderBy(b => Math.Abs(b.x - o.x) + Math.Abs(b.y - o.y)).ToList();
+                if (was.Count == 0) { unknownEgg |= o.egg; continue; }
+                float[] f = { o.x, o.y, (o.x - was[0].x) * 30f, (o.y - was[0].y) * 30f };
+                (o.egg ? traps : throws).Add(f);
             }
-            // The one that falls below the cutting height first; low down new traps fly up through the swipe.
-            Func<float[], float> due = o => (o[3] + (float)Math.Sqrt(Math.Max(o[3] * o[3] + 19.6f * (o[1] + 2.5f), 0f))) / 9.8f;
+            eggs += traps.Count;
+            if (unknownEgg) continue;
+            // The one that falls below the cutting height first; low down new eggs fly up through the swipe.
+            Func<float[], float> due = o => (o[3] + (float)Math.Sqrt(Math.Max(o[3] * o[3] + 19.6f * (o[1] - 3.9f), 0f))) / 9.8f;
             throws.Sort((a, b) => due(a).CompareTo(due(b)));
             Func<float[], float, float[]> at = (o, T) => new[] { o[0] + o[2] * T, o[1] + o[3] * T - 4.9f * T * T };
             string swipe = null;
             foreach (float[] o in throws)
             {
                 float[] c = at(o, 0.1f);
-                if (c[1] < -2.2f) continue;
-                // Across or along its flight, through it or by one side, away from the traps.
+                if (c[1] < 4.2f) continue;
+                // Across or along its flight, through it or by one side, away from the eggs.
                 foreach (float[] d in new[] { new[] { -0.4f, 0f, 0.6f, 0f }, new[] { 0f, -0.4f, 0f, 0.6f },
                     new[] { -0.4f, 0.3f, 0.6f, 0.3f }, new[] { -0.4f, -0.3f, 0.6f, -0.3f }, new[] { 0.3f, -0.4f, 0.3f, 0.6f }, new[] { -0.3f, -0.4f, -0.3f, 0.6f } })
                 {
@@ -80,12 +83,13 @@ public class HuntBossTests
                             float dx = ax + (bx - ax) * k - q[0], dy = ay + (by - ay) * k - q[1];
                             if (dx * dx + dy * dy < 0.45f) safe = false;
                         }
-                    if (safe) { swipe = Drag(ax, ay, bx, by, camX, camY); break; }
+                    if (safe) { swipe = string.Format(CultureInfo.InvariantCulture, "drag {0:0} {1:0} {2:0} {3:0}", ax * 100f, ay * 100f, bx * 100f, by * 100f); break; }
                 }
                 if (swipe != null) break;
             }
-            run.Do(swipe ?? "frames 1");
+            if (swipe != null) run.Do(swipe);
         }
+        return eggs;
     }
 
     // A short swipe on the stage's monster i only: a monster's body is a circle of radius 1 round its middle, 1 above its
@@ -191,7 +195,7 @@ public class HuntBossTests
             int gold = (int)run.Get("DataManager.Point_Data.nGold_Point");
 
             Assert.Contains("music: Music/BOSS", run.Do("click BossGUI_Ctrl.Evt_Btn_Rule_OK"));
-            CutThrows(run, Game + "m_cBoss_Ctrl_1.m_objThrowGroup");
+            CutThrows(run);
             string screen = run.Do("screen");
             Assert.Contains("m_objWnd_StageClear/m_LbGoldCnt: Gold Earned: 50000", screen);
             Assert.True((bool)run.Get("GUIManager.instance.m_cBossGUI_Ctrl.m_objtex_Win.active"));
@@ -220,8 +224,9 @@ public class HuntBossTests
             run.Do("tap Boss_ScrollItem#3");
             Assert.Equal("SWORD_UPGRADE", run.Get("DataManager.m_nGameState").ToString());
 
-            // Boss 3: cut the throws, leave the eggs. A throw flying with an egg cannot be cut alone and falls:
-            // that fight is lost, with no cooldown, and the player goes again.
+            // Boss 3: cut the throws, leave the eggs (the screen names their sprite Egg). A throw flying with an egg cannot
+            // be cut alone and falls: that fight is lost, with no cooldown, and the player goes again.
+            int eggs = 0;
             for (int fight = 0; fight < 5 && (int)run.Get("DataManager.UnLock.BossIDX") < 3; fight++)
             {
                 if (fight > 0)
@@ -234,8 +239,9 @@ public class HuntBossTests
                 run.Do("tap Boss_ScrollItem#2");
                 Assert.Equal("BOSS_3", run.Get("DataManager.m_nGameState").ToString());
                 run.Do("click BossGUI_Ctrl.Evt_Btn_Rule_OK");
-                CutThrows(run, Game + "m_cBoss_Ctrl_3.m_objThrowGroup");
+                eggs += CutThrows(run);
             }
+            Assert.True(eggs > 0);
             Assert.True((bool)run.Get("GUIManager.instance.m_cBossGUI_Ctrl.m_objtex_Win.active"));
             Assert.Equal(3, run.Get("DataManager.UnLock.BossIDX"));
             run.Do("click BossGUI_Ctrl.Evt_Btn_StageClose_OK");
