@@ -68,7 +68,6 @@ public class HostSession
                 return null;
             case "wait":
                 if (w.Length != 2 || !float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float s) || s < 0) return "usage: wait SECONDS";
-                // As EngineHost.Wait, but a game that quits stops the loop.
                 float end = EngineHost.DeviceTime + s - EngineHost.FixedStep * 0.01f;
                 while (EngineHost.DeviceTime < end && !Ended) EngineHost.Frame();
                 return null;
@@ -97,6 +96,9 @@ public class HostSession
             .FirstOrDefault(mi => mi.Name == m.Groups[3].Value && mi.GetParameters().Length >= argCount
                 && mi.GetParameters().Skip(argCount).All(p => p.IsOptional));
         if (method == null) return c.GetType().Name + " has no public method " + m.Groups[3].Value + " taking " + argCount + " argument(s)";
+        string key = c.GetType().Name + "." + method.Name;
+        if (!s_Buttons.TryGetValue(key, out string at)) at = method.Name.StartsWith("Evt_Btn_") ? "" : "none";
+        if (at == "none") return key + " is not a button's handler";
         ParameterInfo[] ps = method.GetParameters();
         object[] args = new object[ps.Length];
         for (int i = 0; i < ps.Length; i++)
@@ -114,6 +116,8 @@ public class HostSession
             }
             else if (!Convert(arg, ps[i].ParameterType, out args[i])) return "cannot read '" + arg + "' as " + ps[i].ParameterType.Name;
         }
+        why = Pressable(key, at.StartsWith("arg.") ? args[0] : c, at.StartsWith("arg.") ? at.Substring(4) : at);
+        if (why != null) return why;
         try { method.Invoke(c, args); }
         catch (TargetInvocationException e) { m_Out.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (" + target + ")\n" + e.InnerException.StackTrace); }
         EngineHost.Frame();
@@ -134,11 +138,46 @@ public class HostSession
         if (why != null) return why;
         FieldInfo field = c.GetType().GetField(m.Groups[3].Value, BindingFlags.Instance | BindingFlags.Public);
         if (field == null || field.FieldType != typeof(UILabel)) return c.GetType().Name + " has no UILabel field " + m.Groups[3].Value;
+        if (Array.IndexOf(SceneTable.Inputs, c.GetType().Name + "." + field.Name) < 0) return c.GetType().Name + "." + field.Name + " is not an input field";
         UILabel label = (UILabel)field.GetValue(c);
         if (label == null || !label.gameObject.activeInHierarchy) return m.Groups[3].Value + " is not on screen";
         label.text = text;
         EngineHost.Frame();
         return null;
+    }
+
+    // SceneTable.Buttons with its "Type.M1 M2" and "T1.M T2.M" rows split.
+    static readonly Dictionary<string, string> s_Buttons = SceneTable.Buttons
+        .SelectMany(row => row.Key.Split(' ').Select(k => (key: k.Contains('.') ? k : row.Key.Split('.')[0] + "." + k, row.Value)))
+        .ToDictionary(row => row.key, row => row.Value);
+
+    // The button of a handler, at a field path from its component ("" = its own object; a path may start at
+    // another game type's scene object; "a|b" or an array: a button in each place): refused while hidden (its
+    // object or a parent inactive) or disabled.
+    string Pressable(string handler, object owner, string at)
+    {
+        string why = null;
+        List<object> places = new List<object>();
+        foreach (string place in at.Split('|'))
+        {
+            object o = owner;
+            foreach (string name in place.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                FieldInfo f = o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public);
+                if (f != null) o = f.GetValue(o);
+                else { Find(name, "", out Component other); o = other; }
+            }
+            if (o is Array array) places.AddRange(array.Cast<object>());
+            else places.Add(o);
+        }
+        foreach (object o in places)
+        {
+            GameObject go = o as GameObject ?? ((Component)o).gameObject;
+            if (!go.activeInHierarchy) why = "the button of " + handler + " is not on screen (" + Path(go) + ")";
+            else if (o is UIButton button && !button.isEnabled) why = "the button of " + handler + " is disabled (" + Path(go) + ")";
+            else return null;
+        }
+        return why;
     }
 
     // The n-th live instance of a game type; refused unless it is active in the hierarchy.

@@ -42,4 +42,27 @@ public class BootTest
             Assert.Equal(1000000, run.Get("DataManager.Point_Data.nGold_Point"));
         }
     }
+
+    // The start is the player's finger: a method no button calls, a button the game hides or disables, and a label
+    // that is no input field are refused and change nothing.
+    [Fact]
+    public void Start_refuses_what_no_player_can_touch()
+    {
+        using (GameRun run = new GameRun().ToForge(close: true))
+        {
+            run.Do("click MainGUI_Ctrl.Evt_Btn_Quest");
+            Assert.Contains("? InApp_Manager.Evt_Purchase_Success is not a button's handler", run.Do("click InApp_Manager.Evt_Purchase_Success"));
+            Assert.Contains("? the button of MainGUI_Ctrl.Evt_Btn_HuntAttackDouble_ONOFF is not on screen", run.Do("click MainGUI_Ctrl.Evt_Btn_HuntAttackDouble_ONOFF"));
+            Assert.Contains("? the button of Quest_ScrollItem.Evt_Btn_GetPoint is disabled", run.Do("click Quest_ScrollItem#0.Evt_Btn_GetPoint"));
+            Assert.Contains("? GUI_Update_Ctrl.m_LbGold_Point is not an input field", run.Do("type GUI_Update_Ctrl.m_LbGold_Point 5"));
+            Assert.Contains("? the button of MainGUI_Ctrl.Evt_Btn_Hunt is not on screen", run.Do("click MainGUI_Ctrl.Evt_Btn_Hunt"));
+            run.Do("click MainGUI_Ctrl.Evt_Btn_PageClose");
+            run.Do("click MainGUI_Ctrl.Evt_Btn_Hunt");
+            Assert.Contains("? the button of StageSelcte_Wnd.Evt_Btn_Hunt_Stage is disabled", run.Do("click StageSelcte_Wnd.Evt_Btn_Hunt_Stage StageBtn_Object#1"));
+            Assert.Equal(1000000, run.Get("DataManager.Point_Data.nGold_Point"));
+            Assert.Equal(500, run.Get("DataManager.Point_Data.nAbrasive_Point"));
+            Assert.False((bool)run.Get("AddOnDataManager.bHUNT_ATTACK_ON"));
+            Assert.Equal("SWORD_UPGRADE", run.Get("DataManager.m_nGameState").ToString());
+        }
+    }
 }

@@ -125,6 +125,7 @@ public class DuelAndStoryTests
             Assert.Equal("BOSS_3", run.Get("DataManager.m_nGameState").ToString());
 
             // The boss-2 duel hid the matching window; a duel after it (boss 3 left) shows it again.
+            run.Do("click BossGUI_Ctrl.Evt_Btn_Rule_OK");
             run.Do("click BossGUI_Ctrl.Evt_Btn_Close");
             run.Do("click BossGUI_Ctrl.Evt_Btn_StageClose_OK");
             Assert.Matches(@"(?s)lb_Player_Inform: .*m_LbMatching: ", run.Do("click MainGUI_Ctrl.Evt_Btn_PvP"));

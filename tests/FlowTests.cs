@@ -96,6 +96,7 @@ public class FlowTests
             path = run.DataPath;
             run.Do("click TutorialWnd_Ctrl.Evt_Btn_Close");
             LevelUp(run);
+            run.Do("wait 1");
             run.Do("click ObjectViewGUI_Ctrl.Evt_Btn_View");
             before = Snapshot(run);
         }

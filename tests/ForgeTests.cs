@@ -66,6 +66,7 @@ public class ForgeTests
             ExpBuff(run);
             string screen = run.TapToLevel(17, 400).Last();
             Assert.DoesNotContain("SaleWnd_Ctrl/", screen);     // the level-up popup comes first
+            run.Do("wait 1");
             run.Do("click ObjectViewGUI_Ctrl.Evt_Btn_View");
             screen = run.Do("tap 360 640");
             Assert.Contains("SaleWnd_Ctrl/m_objSaleLabels/m_lbSaleRate: 50% SALE!", screen);
@@ -138,6 +139,7 @@ public class ForgeTests
         {
             ExpBuff(run);
             run.TapToLevel(17, 400);
+            run.Do("wait 1");
             run.Do("click ObjectViewGUI_Ctrl.Evt_Btn_View");
             run.Do("tap 360 640");
             int gold = (int)run.Get("DataManager.Point_Data.nGold_Point");

@@ -84,13 +84,6 @@ public class GemTests
             Assert.Equal(bonus, (float)run.Get(Gems + "[" + gem + "].fEQUIPED_BONUS"));
             run.Do("click GemGUI_Ctrl.Evt_Btn_Close_Bonus_Wnd");
 
-            // Copy: one gem per first three holes, at the equipped level (level 1 of the hole's kind if empty).
-            count = Count(run);
-            run.Do("click GemGUI_Ctrl.Req_Jewel_Copy");
-            Assert.Equal(count + 3, Count(run));
-            Assert.Equal(new[] { 1, 2, 3 }, Enumerable.Range(count, 3).Select(i => Kind(run, i)));
-            Assert.Equal(Enumerable.Range(1, 3).Select(k => k == kind ? 2 : 1), Enumerable.Range(count, 3).Select(i => Level(run, i)));
-
             // A tap on the equipped gem asks for the level's gold; OK pays it and frees the hole.
             int gold = (int)run.Get("DataManager.Point_Data.nGold_Point");
             Assert.Contains("m_objGemRemove_Wnd/m_lbRemoveGold: 400", run.Do("tap " + At(run, Gems + "[" + gem + "]")));
@@ -99,6 +92,24 @@ public class GemTests
             Assert.False((bool)run.Get(Gems + "[" + gem + "].bEQUIPED"));
             Assert.Equal(0, (int)run.Get(hole + ".EQUIPED_KIND"));
             Assert.Equal(0f, Convert.ToSingle(run.Get(field)));
+        }
+    }
+
+    // Copy, the milestone reward for a level-10 gem: from the reward page to the gem screen, one gem per first
+    // three holes, at the equipped level (level 1 of the hole's kind when it is empty).
+    [Fact]
+    public void Gem_copy_is_the_level_10_gem_milestone()
+    {
+        using (GameRun run = new GameRun(GameRun.SaveWith(s => s["UnLock"]["DamageGem_IDX"] = 9)))
+        {
+            run.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
+            run.Do("click MainGUI_Ctrl.Evt_Btn_Reward");
+            int count = Count(run);
+            run.Do("click Reward_ScrollItem#11.Evt_Btn_GetReward");
+            Assert.Equal("GEM_UPGRADE", run.Get("DataManager.m_nGameState").ToString());
+            Assert.Equal(count + 3, Count(run));
+            Assert.Equal(new[] { 1, 2, 3 }, Enumerable.Range(count, 3).Select(i => Kind(run, i)));
+            Assert.Equal(new[] { 1, 1, 1 }, Enumerable.Range(count, 3).Select(i => Level(run, i)));
         }
     }
 

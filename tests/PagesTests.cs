@@ -21,7 +21,7 @@ public class PagesTests
             Assert.Contains(SwordRow + "#0/m_btnInven_3 [enabled]", lib);
             Assert.Contains(SwordRow + "#1/m_btnInven_1 [enabled]", lib);
             Assert.Contains(SwordRow + "#1/m_btnInven_2 [disabled]", lib);
-            Assert.Contains(SwordRow + "#1/m_lbInven_2: Locked", lib);
+            Assert.Contains(SwordRow + "#1/m_btnInven_2/m_lbInven_2: Locked", lib);
 
             string entry = run.Do("click Library_ScrollItem#1.Evt_Btn_Inven_1");
             Assert.Contains("Library_Ctrl/m_lbLevel: Lv.4", entry);
@@ -38,7 +38,7 @@ public class PagesTests
             Assert.Contains("m_Lib_Jewel_ScrollItem(Clone)#0/m_btnInven_1 [disabled]", jewel);
             Assert.DoesNotContain("[enabled]", jewel.Substring(jewel.IndexOf("Library_Ctrl/")));
             string monster = run.Do("click Library_Ctrl.Evt_Activate_Monster");
-            Assert.Contains("m_Lib_Monster_ScrollItem(Clone)#0/m_lbInven_1: Locked", monster);
+            Assert.Contains("m_Lib_Monster_ScrollItem(Clone)#0/m_btnInven_1/m_lbInven_1: Locked", monster);
             Assert.DoesNotContain("m_Lib_Jewel_Scroll", monster);
         }
     }
@@ -138,12 +138,13 @@ public class PagesTests
 
             // Language: every label follows, the hidden AD warning too.
             string english = (string)run.Get("GUIManager.instance.m_lbAD_Warn.text");
+            run.Do("click MainGUI_Ctrl.Evt_Btn_PageSetup");
             string list = run.Do("click Setup_Ctrl.Evt_Btn_Language");
             Assert.Contains("m_Lang_ScrollItem(Clone)#1/m_lb_Language: 한국어", list);
             string korean = run.Do("click Language_ScrollItem#1.Evt_Btn_Select_Lang");
-            Assert.Contains("MainGUI_Ctrl/m_LbHunt: 사냥", korean);
-            Assert.Contains("Setup_Ctrl/m_lbBtnCouponTitle: 쿠폰", korean);
-            Assert.DoesNotContain("MainGUI_Ctrl/m_LbHunt: Hunt", korean);
+            Assert.Contains("MainGUI_Ctrl/m_objBottomGUI/m_LbSwordIncrease: 검 강화", korean);
+            Assert.Equal("쿠폰", run.Get("GUIManager.instance.m_cMainGUI_Ctrl.m_cSetup_Ctrl.m_lbBtnCouponTitle.text"));
+            Assert.DoesNotContain("Sword Upgrades", korean);
             Assert.NotEqual(english, run.Get("GUIManager.instance.m_lbAD_Warn.text"));
             Assert.Equal(run.Call("Language_Data.Req_Get_Language_GUI", "ID_WND_AD_WARN"), run.Get("GUIManager.instance.m_lbAD_Warn.text"));
 
@@ -152,12 +153,13 @@ public class PagesTests
             Assert.Contains("OpenURL http://cafe.community.example/gamestudio", run.Do("click Setup_Ctrl.Evt_Btn_Community"));
             Assert.DoesNotContain("Setup_Ctrl/m_objSetup/", run.Do("click Setup_Ctrl.Evt_Btn_Credit"));
 
+            run.Do("click MainGUI_Ctrl.Evt_Btn_PageSetup");
             run.Do("click MainGUI_Ctrl.Evt_Btn_Quit_OK");
             Assert.True(run.Ended);
         }
         using (GameRun again = new GameRun(dataPath))
         {
-            Assert.Contains("MainGUI_Ctrl/m_LbHunt: 사냥", again.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart"));
+            Assert.Contains("MainGUI_Ctrl/m_objMiddleGUI/m_LbHunt: 사냥", again.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart"));
             Assert.True((bool)again.Get("DataManager.Setup_Data.bSound"));
         }
     }

@@ -27,13 +27,13 @@ public class ShopTests
 			Assert.Equal( gold + 18000000, Int( run, "DataManager.Point_Data.nGold_Point" ) );
 			Assert.True( (bool)run.Get( "DataManager.Shop_Data.GOLD_PACK_2" ) );
 
-			// A second paid receipt for a one-time item is taken for a hack: nothing more is granted.
-			Assert.Contains( "Detect_Hack_GOLD_PACK_2", run.Do( "click Shop_ScrollItem#10.Evt_Btn_Purchase" ) );
+			// The one-time item's button stays disabled: a press is refused and nothing more is granted.
+			Assert.Contains( "? the button of Shop_ScrollItem.Evt_Btn_Purchase is disabled", run.Do( "click Shop_ScrollItem#10.Evt_Btn_Purchase" ) );
 			Assert.Equal( gold + 18000000, Int( run, "DataManager.Point_Data.nGold_Point" ) );
 		}
 	}
 
-	// Job 8, purchase timers: a timed item grants, then is refused while its timer counts down.
+	// Job 8, purchase timers: a timed item grants, then its button is disabled while its timer counts down.
 	[Fact]
 	public void Shop_timed_item_counts_down_and_refuses_a_repurchase_meanwhile()
 	{
@@ -49,7 +49,7 @@ public class ShopTests
 			Assert.Contains( "m_Shop_ScrollItem(Clone)#13/m_objShop_GUI/m_lb_Price: 02:59:5", run.Do( "wait 3" ) );
 			Assert.InRange( Int( run, "AddOnDataManager.PURCHASE_TIMER.Sec_Abrasive_1" ), 10796, 10798 );
 
-			Assert.Contains( "Detect_Hack_ABRESIVE_1", run.Do( "click Shop_ScrollItem#13.Evt_Btn_Purchase" ) );
+			Assert.Contains( "? the button of Shop_ScrollItem.Evt_Btn_Purchase is disabled", run.Do( "click Shop_ScrollItem#13.Evt_Btn_Purchase" ) );
 			Assert.Equal( abrasive + 120, Int( run, "DataManager.Point_Data.nAbrasive_Point" ) );
 		}
 	}
@@ -174,7 +174,7 @@ public class ShopTests
 			run.Do( "click IncreaseSkill_ScrollItem#11.Evt_Btn_Purchace" );
 			run.Do( "click MainGUI_Ctrl.Evt_Btn_PageClose" );
 			Assert.True( (bool)run.Get( "DataManager.Skill_Buff_State.bAuto_Forge_Buff" ) );
-			Assert.Contains( "MainGUI_Ctrl/m_cBuff_Auto_Forge/m_lb_Lv: LV.1", run.Do( "click Buff_Object#0.Evt_Btn_BuffON_OFF" ) );
+			Assert.Contains( "MainGUI_Ctrl/m_objBuffGUI/m_cBuff_Auto_Forge/m_lb_Lv: LV.1", run.Do( "click Buff_Object#0.Evt_Btn_BuffON_OFF" ) );
 			Assert.False( (bool)run.Get( "DataManager.Skill_Buff_State.bAuto_Forge_Buff" ) );
 
 			run.Call( "UnityEngine.Purchasing.StandInStore.set_Pays", true );

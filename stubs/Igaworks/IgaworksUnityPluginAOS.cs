@@ -67,7 +67,7 @@ namespace IgaworksUnityAOS
         public static class Coupon
         {
             // Stand-in only: the coupons the stand-in server knows, code -> what it grants.
-            public static readonly Dictionary<string, (int itemKey, string itemName, long quantity)> Codes =
+            static readonly Dictionary<string, (int itemKey, string itemName, long quantity)> Codes =
                 new Dictionary<string, (int itemKey, string itemName, long quantity)>
                 {
                     { "IGAW100", (1, "Abrasive", 100) },

@@ -35,7 +35,7 @@ namespace UnityEngine
 			public long frame;
 		}
 
-		public static event Action FrameDone;
+		internal static event Action FrameDone;
 		public static float SpeedHack { get; set; } = 1f;
 		public static float DeviceTime { get { return (float)s_DeviceTime; } }
 		internal static float GameTime { get { return (float)s_GameTime; } }
@@ -87,7 +87,7 @@ namespace UnityEngine
 		}
 
 		// An object outside the scene: it gets no messages; Instantiate of it makes a scene object.
-		public static GameObject CreatePrefab(string name)
+		internal static GameObject CreatePrefab(string name)
 		{
 			GameObject go = new GameObject(name);
 			go.m_Prefab = true;
@@ -97,14 +97,6 @@ namespace UnityEngine
 		// Input for the next frame only.
 		public static void SetTouch(Vector2 screenPos, TouchPhase phase) { s_NextTouch = new Touch { position = screenPos, phase = phase }; }
 		public static void PressKey(KeyCode key) { s_NextKey = key; }
-
-		public static void RunFrames(int n) { for (int i = 0; i < n; i++) Frame(); }
-
-		public static void Wait(float seconds)
-		{
-			double end = s_DeviceTime + seconds - FixedStep * 0.01;
-			while (s_DeviceTime < end) Frame();
-		}
 
 		public static void Frame()
 		{
