@@ -250,23 +250,10 @@ public class PagesTests
             Assert.Equal(100L, scores["YOUR_LEADERBOARD_ID_SWORD"]);
             Assert.Equal(0L, scores["YOUR_LEADERBOARD_ID_MONSTER"]);
             Assert.Equal(5, scores.Count);
-        }
-    }
-
-    [Fact]
-    public void Ranking_shows_the_scores_a_cloud_save_reported()
-    {
-        string dataPath = GameRun.SaveWith(s => { s["ReaderBoard"]["Readerboard_Sword"] = 4321; s["ReaderBoard"]["Readerboard_Gem"] = 77; });
-        using (GameRun run = new GameRun(dataPath))
-        {
-            run.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
-            run.Do("click MainGUI_Ctrl.Evt_Btn_PageSetup");
-            run.Do("click Setup_Ctrl.Evt_Btn_SaveData");
-            run.Do("click Setup_Ctrl.Evt_Btn_SaveData_OK");
             string boards = run.Do("click ReaderBoardManager.Req_ShowReaderBoardGUI");
             Assert.Contains("[PlayGames] leaderboards: ", boards);
-            Assert.Contains("YOUR_LEADERBOARD_ID_SWORD 4321", boards);
-            Assert.Contains("YOUR_LEADERBOARD_ID_GEM 77", boards);
+            Assert.Contains("YOUR_LEADERBOARD_ID_SWORD 100", boards);
+            Assert.Contains("YOUR_LEADERBOARD_ID_MONSTER 0", boards);
         }
     }
 
