@@ -116,7 +116,7 @@ public class HostSession
             }
             else if (!Convert(arg, ps[i].ParameterType, out args[i])) return "cannot read '" + arg + "' as " + ps[i].ParameterType.Name;
         }
-        why = Pressable(key, at.StartsWith("arg.") ? args[0] : c, at.StartsWith("arg.") ? at.Substring(4) : at);
+        why = Pressable(key, c, args, at);
         if (why != null) return why;
         try { method.Invoke(c, args); }
         catch (TargetInvocationException e) { m_Out.WriteLine(e.InnerException.GetType().Name + ": " + e.InnerException.Message + " (" + target + ")\n" + e.InnerException.StackTrace); }
@@ -152,9 +152,9 @@ public class HostSession
         .ToDictionary(row => row.key, row => row.Value);
 
     // The button of a handler, at a field path from its component ("" = its own object; a path may start at
-    // another game type's scene object; "a|b" or an array: a button in each place): refused while hidden (its
-    // object or a parent inactive) or disabled.
-    string Pressable(string handler, object owner, string at)
+    // "arg", the object the button passes, or at another game type's scene object; "a|b" or an array: a button
+    // in each place): refused while hidden (its object or a parent inactive) or disabled.
+    string Pressable(string handler, object owner, object[] args, string at)
     {
         string why = null;
         List<object> places = new List<object>();
@@ -164,7 +164,8 @@ public class HostSession
             foreach (string name in place.Split(new[] { '.' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 FieldInfo f = o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public);
-                if (f != null) o = f.GetValue(o);
+                if (name == "arg" && o == owner) o = args[0];
+                else if (f != null) o = f.GetValue(o);
                 else { Find(name, "", out Component other); o = other; }
             }
             if (o is Array array) places.AddRange(array.Cast<object>());
