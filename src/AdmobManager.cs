@@ -42,8 +42,8 @@ public class AdmobManager : MonoBehaviour {
 	public void Req_Show_Banner()
 	{
 		LogManager.instance.Req_Report_Log ("Req_Show_Banner",Enum.LOG.ADS);
-		// A second show request while the flag is set does nothing. After a hide, LoadAd is called
-		// again rather than Show.
+		// A second show request while the flag is set does nothing. After a hide or a failed load,
+		// the banner is loaded and shown again.
 		if (!isAdsBannerSet) {
 			RequestBanner();		
 		}
@@ -79,6 +79,7 @@ public class AdmobManager : MonoBehaviour {
 	void Banner_OnAdFailedToLoad (object sender, AdFailedToLoadEventArgs e)
 	{
 		LogManager.instance.Req_Report_Log ("Banner_OnAdFailedToLoad",Enum.LOG.ADS);
+		isAdsBannerSet = false;
 	}
 
 	void Banner_OnAdClosed (object sender, System.EventArgs e)
@@ -93,6 +94,7 @@ public class AdmobManager : MonoBehaviour {
 	private void RequestBanner ()
 	{
 		banner.LoadAd (request);		
+		banner.Show ();
 		isAdsBannerSet = true;
 	}
 
@@ -139,8 +141,9 @@ public class AdmobManager : MonoBehaviour {
 	public void Req_Show_Interstitial()
 	{
 		// If the ad is not ready, nothing is shown this time and a new one starts loading for a
-		// later call. This also replaces the ad object that is still pending.
+		// later call; the ad object that is still pending is destroyed first.
 		if (!interstitialAd.IsLoaded()) {
+			interstitialAd.Destroy ();
 			RequestInterstitialAd();
 			return;
 		}

@@ -85,6 +85,8 @@ public class BossFire_Object : MonoBehaviour {
 
 	private void Destroy_Object(){
 		CancelInvoke();
+		// Destroy waits for the end of the frame; no later physics step of this frame may explode it again.
+		enabled = false;
 		Destroy(gameObject);
 	}
 	

@@ -138,6 +138,8 @@ public class BossWeak_Object : MonoBehaviour {
 		// once t reaches 1.
 		vecScale = Vector3.Lerp(transform.localScale, m_vecScale, m_fTime);
 		Vector3	vecDir = Vector3.Lerp(transform.eulerAngles, m_vecAngle, m_fTime);
+		// The angle read back lies in 0..360 and the target may be below 0, so z turns the short way.
+		vecDir.z = Mathf.LerpAngle(transform.eulerAngles.z, m_vecAngle.z, m_fTime);
 		transform.eulerAngles = vecDir;
 		transform.localScale = vecScale;
 		// Exact compare only holds once t >= 1 copies the target; then a new random target is

@@ -23,6 +23,9 @@ public class CloudManager : MonoBehaviour
     //파일의 전체 바이트
     private byte[] fileBytes;
 
+    // Game time at this session's last cloud save; what is played after it is added to the saved total.
+    private float m_fPlayTime_Saved;
+
     private int aaa;
 
     public void InitCloud()
@@ -162,8 +165,9 @@ public class CloudManager : MonoBehaviour
         {
             LogManager.instance.Req_Report_Log("File Byte in OnSavedGameOpenedToSave : " + this.fileBytes.Length, Enum.LOG.CLOULD);
 
-            // 저장
-            SaveGame(game, fileBytes, DateTime.Now.TimeOfDay);
+            // 저장: the snapshot's played time plus what was played since this session last saved it.
+            SaveGame(game, fileBytes, game.TotalTimePlayed + TimeSpan.FromSeconds(Time.time - m_fPlayTime_Saved));
+            m_fPlayTime_Saved = Time.time;
         }
         else
         {

@@ -754,13 +754,16 @@ public static partial class DataManager{
 		}
 		
 		// 착용중인 방어구에 의한 골드 추가상승
-		if(Equipment_Value.fGold_IncreaseRate > 0){
+		if(Equipment_Value.fGold_IncreaseRate > 0 && Point > 0){
 			// The percentage bonus is truncated to int, so small gains can get no bonus at all
 			// (e.g. 10 * 5% = 0.5 → 0).
 			nPoint += (int)((float)nPoint * (Equipment_Value.fGold_IncreaseRate/100.0f));
 		}
 		
-		Point_Data.nGold_Accum_Point += nPoint;
+		// Only income counts toward the accumulated total, as in Update_GoldPoint.
+		if(nPoint > 0){
+			Point_Data.nGold_Accum_Point += nPoint;
+		}
 		Point_Data.nGold_Point += nPoint;
 		
 		if(Point_Data.nGold_Point > GOLD_ABRA_LIMIT){

@@ -412,7 +412,7 @@ public class Enemy_Object : MonoBehaviour {
                             // resumes by restarting the move switch.
                             if(m_nShakeCnt < 0) {
                                    CancelInvoke("Invoke_Sword_Hit_Effect");
-                                   InvokeRepeating("Invoke_Move_Switch", 0.0f, 0.0f);
+                                   InvokeRepeating("Invoke_Move_Switch", 0.0f, 1.0f);
                                    return;
                             }
 
@@ -455,7 +455,7 @@ public class Enemy_Object : MonoBehaviour {
                             // larger offsets.
                             if(m_nShakeCnt < 0) {
                                    CancelInvoke("Invoke_Sword_Critical_Effect");
-                                   InvokeRepeating("Invoke_Move_Switch", 0.0f, 0.0f);
+                                   InvokeRepeating("Invoke_Move_Switch", 0.0f, 1.0f);
                                    return;
                             }
 

@@ -110,7 +110,7 @@ public class Equipment_Ctrl : MonoBehaviour
         ScrollItem.Initialize_Split(Lang_ID);
 
         ScrollItem.transform.parent = m_Equipment_Scroll_Grid.transform;
-        ScrollItem.transform.localPosition = new Vector3(ScrollItem.transform.localPosition.x, ScrollItem.transform.localPosition.x, 0);
+        ScrollItem.transform.localPosition = new Vector3(ScrollItem.transform.localPosition.x, ScrollItem.transform.localPosition.y, 0);
         ScrollItem.transform.localScale = new Vector3(1, 1, 1);
         ScrollItem.gameObject.SetActive(true);
 

@@ -197,7 +197,7 @@ public class GemGUI_Ctrl : MonoBehaviour
 
     public void Req_Make_Gem_Test(Enum.GEM_KIND nGemKind = Enum.GEM_KIND.NONE)
     {
-        m_cGemCtrl.Req_Make_Gem_Test(Enum.GEM_KIND.NONE);
+        m_cGemCtrl.Req_Make_Gem_Test(nGemKind);
     }
 
     public void Req_Activate_slotLockWnd()

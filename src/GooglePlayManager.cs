@@ -230,10 +230,13 @@ public class GooglePlayManager : MonoBehaviour, RealTimeMultiplayerListener {
 
     /// <summary>
     /// Once the room connects, our own stats go out first so the peer can fill in its enemy panel,
-    /// then both matching screens are closed.
+    /// then both matching screens are closed. A room that failed to connect does neither.
     /// </summary>
     public void OnRoomConnected( bool flag ) {
         LogManager.instance.Req_Report_Log( "OnRoomConnected flag :" + flag, Enum.LOG.NETWORK );
+        if ( flag == false ) {
+            return;
+        }
 
         Participant get_self = PlayGamesPlatform.Instance.RealTime.GetSelf( );
         List<Participant> get_conncected = PlayGamesPlatform.Instance.RealTime.GetConnectedParticipants( );

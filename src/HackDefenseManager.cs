@@ -6,8 +6,12 @@ using UnityEngine;
 public class HackDefenseManager : MonoBehaviour {
     // Use this for initialization
     void Start() {
-        // Never unsubscribed, so the static event keeps this object referenced.
+        // Unsubscribed at destroy, so the static event keeps no dead object referenced.
         TimeProtection.onSpeedHackDetect += OnSpeedHackDetect;
+    }
+
+    void OnDestroy() {
+        TimeProtection.onSpeedHackDetect -= OnSpeedHackDetect;
     }
 
     void OnSpeedHackDetect() {

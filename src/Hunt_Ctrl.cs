@@ -105,14 +105,13 @@ public class Hunt_Ctrl : MonoBehaviour {
 			for(int j = 0 ; j < Table_Data.m_lstHuntStage[i].arrMonster_IDX.Length ; j++) {
 				if (Table_Data.m_lstHuntStage[i].arrMonster_IDX[j] > 0)
 				{
-					// Because of the else, a value that lowers the min is never tested against the
-					// max. With indices 5 then 3 on a new entry, the min ends at 3 and the max
-					// stays 0.
+					// Each index is tested against both ends, so with indices 5 then 3 on a new
+					// entry the range ends at 3 to 5.
 					if (Table_Data.m_lstHuntStage[i].arrMonster_IDX[j] < monsterImgRange.nMin)
 					{
 						monsterImgRange.nMin = Table_Data.m_lstHuntStage[i].arrMonster_IDX[j];
 					}
-					else if (Table_Data.m_lstHuntStage[i].arrMonster_IDX[j] > monsterImgRange.nMax)
+					if (Table_Data.m_lstHuntStage[i].arrMonster_IDX[j] > monsterImgRange.nMax)
 					{
 						monsterImgRange.nMax = Table_Data.m_lstHuntStage[i].arrMonster_IDX[j];
 					}

@@ -160,6 +160,10 @@ public class Library_Ctrl : MonoBehaviour
 		m_Lib_Sword_Scroll.SetActive( false );
 		m_Lib_Jewel_Scroll.SetActive( false );
 		m_Lib_Monster_Scroll.SetActive( false );
+		// The panel of an entry still open from another tab is hidden first.
+		m_btnInven_Sword.gameObject.SetActive( false );
+		m_btnInven_Jewel.gameObject.SetActive( false );
+		m_btnInven_Monster.gameObject.SetActive( false );
 
 		switch( LibKind )
 		{
@@ -297,9 +301,9 @@ public class Library_Ctrl : MonoBehaviour
 			// by position.
 			scroll.Initialize( Enum.LIBRARY.SWORD, i );
 			scroll.transform.parent = m_Lib_Sword_Scroll_Grid.transform;
-			// Y is taken from the clone's local x, not local y, and z is zeroed; the grid is
-			// enabled beforehand, so its own repositioning can still override this placement.
-			scroll.transform.localPosition = new Vector3( scroll.transform.localPosition.x, scroll.transform.localPosition.x, 0.0f );
+			// X and y are kept and z is zeroed; the grid is enabled beforehand, so its own
+			// repositioning can still override this placement.
+			scroll.transform.localPosition = new Vector3( scroll.transform.localPosition.x, scroll.transform.localPosition.y, 0.0f );
 			scroll.transform.localScale = new Vector3( 1.0f, 1.0f, 1.0f );
 			scroll.gameObject.SetActive( true );
 
@@ -328,7 +332,7 @@ public class Library_Ctrl : MonoBehaviour
 			Library_ScrollItem scroll = (Library_ScrollItem)Instantiate( m_Lib_Jewel_ScrollItem );
 			scroll.Initialize( Enum.LIBRARY.JEWEL, i );
 			scroll.transform.parent = m_Lib_Jewel_Scroll_Grid.transform;
-			scroll.transform.localPosition = new Vector3( scroll.transform.localPosition.x, scroll.transform.localPosition.x, 0.0f );
+			scroll.transform.localPosition = new Vector3( scroll.transform.localPosition.x, scroll.transform.localPosition.y, 0.0f );
 			scroll.transform.localScale = new Vector3( 1.0f, 1.0f, 1.0f );
 			scroll.gameObject.SetActive( true );
 
@@ -353,7 +357,7 @@ public class Library_Ctrl : MonoBehaviour
 			Library_ScrollItem scroll = (Library_ScrollItem)Instantiate( m_Lib_Monster_ScrollItem );
 			scroll.Initialize( Enum.LIBRARY.MONSTER, i );
 			scroll.transform.parent = m_Lib_Monster_Scroll_Grid.transform;
-			scroll.transform.localPosition = new Vector3( scroll.transform.localPosition.x, scroll.transform.localPosition.x, 0.0f );
+			scroll.transform.localPosition = new Vector3( scroll.transform.localPosition.x, scroll.transform.localPosition.y, 0.0f );
 			scroll.transform.localScale = new Vector3( 1.0f, 1.0f, 1.0f );
 			scroll.gameObject.SetActive( true );
 

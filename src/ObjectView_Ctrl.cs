@@ -51,6 +51,14 @@ public class ObjectView_Ctrl : MonoBehaviour {
 
 	public void Load_Image(string strImagPath, Enum.LIBRARY LibKind) {
 
+		// A view still open from another kind is cleared first, so only this image and its
+		// background show.
+		m_objBackEffect.SetActive(false);
+		m_objBackEnemyEffect.SetActive(false);
+		m_spViewSword.gameObject.SetActive(false);
+		m_spViewJewel.gameObject.SetActive(false);
+		m_spViewMonster.gameObject.SetActive(false);
+
 		// A kind not listed here shows nothing but still activates the viewer.
 		switch(LibKind) {
 			case Enum.LIBRARY.SWORD:

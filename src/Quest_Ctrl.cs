@@ -98,7 +98,7 @@ public class Quest_Ctrl : MonoBehaviour
             ScrollItem.Initialize(i);
 
             ScrollItem.transform.parent = m_Quest_Scroll_Grid.transform;
-            ScrollItem.transform.localPosition = new Vector3(ScrollItem.transform.localPosition.x, ScrollItem.transform.localPosition.x, 0);
+            ScrollItem.transform.localPosition = new Vector3(ScrollItem.transform.localPosition.x, ScrollItem.transform.localPosition.y, 0);
             ScrollItem.transform.localScale = new Vector3(1, 1, 1);
             ScrollItem.gameObject.SetActive(true);
 

@@ -299,10 +299,10 @@ public class Reward_ScrollItem : MonoBehaviour {
 
 	bool Update_Value()
 	{
-		// Once claimed, the row keeps the last m_nNowValue it computed and shows a full bar, even
-		// though the live level may have changed since.
+		// Once claimed, the row shows the live value beside a full bar.
 		if (Check_Already_GetReward ()) 
 		{
+			Set_NowValue();
 			m_lbBtnReward.text			= "-";
 			m_BtnGetReward.isEnabled	= false;
 			m_lb_ClearValue.text		= string.Format("{0} / {1}", m_nNowValue, m_nClearValue);

@@ -186,7 +186,10 @@ public class Setup_Ctrl : MonoBehaviour
                 Instantiate_ScrollItem(SystemLanguage.Japanese);
                 Instantiate_ScrollItem(SystemLanguage.ChineseTraditional);
                 break;
+            // Any other system language shows in English (Language_Data's fallback), so it lists
+            // English first.
             case SystemLanguage.English:
+            default:
                 Instantiate_ScrollItem(SystemLanguage.English);
                 Instantiate_ScrollItem(SystemLanguage.Korean);
                 Instantiate_ScrollItem(SystemLanguage.Chinese);
@@ -209,8 +212,7 @@ public class Setup_Ctrl : MonoBehaviour
                 Instantiate_ScrollItem(SystemLanguage.ChineseTraditional);
                 break;
             case SystemLanguage.ChineseTraditional:
-            // Traditional Chinese and Unknown share one ordering. Any other system language
-            // matches no case, so no entries are created and the list stays empty.
+            // Traditional Chinese and Unknown share one ordering.
             case SystemLanguage.Unknown:
                 Instantiate_ScrollItem(SystemLanguage.ChineseTraditional);
                 Instantiate_ScrollItem(SystemLanguage.Japanese);

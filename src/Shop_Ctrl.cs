@@ -118,7 +118,7 @@ public class Shop_Ctrl : MonoBehaviour
 		Shop_ScrollItem tmpShop_ScrollItem = Instantiate( m_Shop_ScrollItem );
 		tmpShop_ScrollItem.Initialize_Split( Lang_ID );
 		tmpShop_ScrollItem.transform.parent					= m_Shop_Scroll_Grid.transform;
-		tmpShop_ScrollItem.transform.localPosition	= new Vector3( tmpShop_ScrollItem.transform.localPosition.x, tmpShop_ScrollItem.transform.localPosition.x, 0 );
+		tmpShop_ScrollItem.transform.localPosition	= new Vector3( tmpShop_ScrollItem.transform.localPosition.x, tmpShop_ScrollItem.transform.localPosition.y, 0 );
 		tmpShop_ScrollItem.transform.localScale			= new Vector3( 1, 1, 1 );
 		tmpShop_ScrollItem.gameObject.SetActive( true );
 		m_lstShop_SplitItem.Add( tmpShop_ScrollItem );

@@ -41,7 +41,9 @@ public class Shop_ScrollItem : MonoBehaviour
 		m_nAbresive				= 0;
 		m_nAbresive_Bonus	= 0;
 		m_nPrice					= 0;
+		m_bRestore				= false;
 		m_str_SplitID			= string.Empty;
+		m_lb_Script.gameObject.SetActive( true );
 		// Shows the item GUI and hides the header GUI; Initialize_Split does the reverse, so one
 		// instance is only ever one kind of row.
 		m_objShop_GUI.SetActive( true );
@@ -70,6 +72,8 @@ public class Shop_ScrollItem : MonoBehaviour
 		// not only the purchase label.
 		Init_GUI();
 		m_lbPurchase.text = Language_Data.Req_Get_Language_GUI( "ID_SHOP_PURCHASE" );
+		// A row in restore mode keeps its restore label and empty price.
+		if( m_bRestore ) Req_SetRestore( m_nShopItem );
 	}
 
 	public void Init_SplitLanguage()
@@ -86,7 +90,7 @@ public class Shop_ScrollItem : MonoBehaviour
 
 	/// <summary>
 	/// Called for every row; only the row matching nShopItem switches into restore mode, and the
-	/// flag is never cleared here, so it lasts for the life of this instance.
+	/// flag is never cleared here, so it lasts until the row is initialized again.
 	/// </summary>
 	public void Req_SetRestore( Enum.SHOP nShopItem )
 	{
@@ -193,7 +197,7 @@ public class Shop_ScrollItem : MonoBehaviour
 			nTitle										= Language_Data.Req_Get_Language_GUI( "ID_SHOP_ABRASIVE" );
 			nFormat										= string.Format( "{0:#,###}", m_nAbresive );
 			m_lb_Title.text						= Language_Data.Req_Insert_Numver( nTitle, nFormat );
-			// Timed abrasive items without a bonus hide the description label; Initialize never
+			// Timed abrasive items without a bonus hide the description label; Initialize
 			// re-enables it.
 			m_lb_Script.gameObject.SetActive( false );
 			break;

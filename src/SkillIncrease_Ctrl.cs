@@ -123,9 +123,9 @@ public class SkillIncrease_Ctrl : MonoBehaviour
         // Initialize runs before the object is parented to the grid.
         NewObj.Initialize(nItemKind, nPriceKind, Evt_Update_ScrollItem);
         NewObj.transform.parent = m_Skill_Scroll_Grid.transform;
-        // Y takes the X value and Z is forced to 0; positions are still set after the parent
+        // X and Y are kept and Z is forced to 0; positions are still set after the parent
         // change.
-        NewObj.transform.localPosition = new Vector3(NewObj.transform.localPosition.x, NewObj.transform.localPosition.x, 0);
+        NewObj.transform.localPosition = new Vector3(NewObj.transform.localPosition.x, NewObj.transform.localPosition.y, 0);
         // Reset to unit scale so the clone is not scaled by the grid after reparenting.
         NewObj.transform.localScale = new Vector3(1, 1, 1);
         NewObj.gameObject.SetActive(true);
@@ -136,7 +136,7 @@ public class SkillIncrease_Ctrl : MonoBehaviour
         IncreaseSkill_ScrollItem NewObj = GameObject.Instantiate(m_Skill_ScrollItem) as IncreaseSkill_ScrollItem;
         NewObj.Initialize_Split(Lang_ID);
         NewObj.transform.parent = m_Skill_Scroll_Grid.transform;
-        NewObj.transform.localPosition = new Vector3(NewObj.transform.localPosition.x, NewObj.transform.localPosition.x, 0);
+        NewObj.transform.localPosition = new Vector3(NewObj.transform.localPosition.x, NewObj.transform.localPosition.y, 0);
         NewObj.transform.localScale = new Vector3(1, 1, 1);
         NewObj.gameObject.SetActive(true);
         m_lstSkill_SplitItem.Add(NewObj);

@@ -74,13 +74,17 @@ public class StageSelcte_Wnd : MonoBehaviour
 		if(m_Boss_Scroll.active)
 		{
 			// The press height is recorded only when the press lands on a BOSS_SELECT object.
-			// Otherwise the previous value is kept.
+			// A press elsewhere leaves a height no release is near, so that release selects nothing.
 			if (Input.GetMouseButtonDown (0)) 			// 마우스 왼쪽버튼 
 			{			
 				if (UICamera.hoveredObject != null &&
 				    UICamera.hoveredObject.tag == "BOSS_SELECT") 
 				{
 					m_fMouseDown_Y = Input.mousePosition.y;
+				}
+				else
+				{
+					m_fMouseDown_Y = float.MaxValue;
 				}
 			}
 			else if (Input.GetMouseButtonUp (0)) 		// 마우스 왼쪽버튼 
@@ -181,7 +185,7 @@ public class StageSelcte_Wnd : MonoBehaviour
 			cObj.Initialize (i * 4, nTotalStage);
 
 			cObj.transform.parent 		= m_Hunt_Scroll_Grid.transform;
-			cObj.transform.localPosition = new Vector3 (cObj.transform.localPosition.x, cObj.transform.localPosition.x, 0);
+			cObj.transform.localPosition = new Vector3 (cObj.transform.localPosition.x, cObj.transform.localPosition.y, 0);
 			cObj.transform.localScale 	= new Vector3 (1, 1, 1);
 
 			cObj.gameObject.SetActive (true);
@@ -201,7 +205,7 @@ public class StageSelcte_Wnd : MonoBehaviour
 			cObj.Initialize (i);
 
 			cObj.transform.parent 		= m_Boss_Scroll_Grid.transform;
-			cObj.transform.localPosition = new Vector3 (cObj.transform.localPosition.x, cObj.transform.localPosition.x, 0);
+			cObj.transform.localPosition = new Vector3 (cObj.transform.localPosition.x, cObj.transform.localPosition.y, 0);
 			cObj.transform.localScale 	= new Vector3 (1, 1, 1);
 
 			cObj.gameObject.SetActive (true);

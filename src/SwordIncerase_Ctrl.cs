@@ -110,8 +110,8 @@ public class SwordIncerase_Ctrl : MonoBehaviour
         IncreaseSword_ScrollItem NewObj = GameObject.Instantiate(m_Increase_ScrollItem) as IncreaseSword_ScrollItem;
         NewObj.Initialize(nItemKind, nPriceKind, Evt_Update_ScrollItem);
         NewObj.transform.parent = m_Increase_Scroll_Grid.transform;
-        // Y copies X and Z becomes 0, applied after the parent change.
-        NewObj.transform.localPosition = new Vector3(NewObj.transform.localPosition.x, NewObj.transform.localPosition.x, 0);
+        // X and Y are kept and Z becomes 0, applied after the parent change.
+        NewObj.transform.localPosition = new Vector3(NewObj.transform.localPosition.x, NewObj.transform.localPosition.y, 0);
         NewObj.transform.localScale = new Vector3(1, 1, 1);
         NewObj.gameObject.SetActive(true);
         m_lstIncrease_ScrollItem.Add(NewObj);
@@ -121,7 +121,7 @@ public class SwordIncerase_Ctrl : MonoBehaviour
         IncreaseSword_ScrollItem NewObj = GameObject.Instantiate(m_Increase_ScrollItem) as IncreaseSword_ScrollItem;
         NewObj.Initialize_Split(Lang_ID);
         NewObj.transform.parent = m_Increase_Scroll_Grid.transform;
-        NewObj.transform.localPosition = new Vector3(NewObj.transform.localPosition.x, NewObj.transform.localPosition.x, 0);
+        NewObj.transform.localPosition = new Vector3(NewObj.transform.localPosition.x, NewObj.transform.localPosition.y, 0);
         NewObj.transform.localScale = new Vector3(1, 1, 1);
         NewObj.gameObject.SetActive(true);
         m_lstIncrease_SplitItem.Add(NewObj);

@@ -367,6 +367,13 @@ public class SwordUpgrade_Ctrl : MonoBehaviour {
 
 	void Add_Back_Sword()
 	{
+		// A slide still running is finished first, so its sword reaches the rack and only one slide ticks.
+		if(IsInvoking ("Invoke_Add_BackSword"))
+		{
+			CancelInvoke ("Invoke_Add_BackSword");
+			m_objBack_Sword_Group.transform.GetChild (m_objBack_Sword_Group.transform.GetChildCount () - 1).localPosition = m_vecBackSword_Dest;
+		}
+
 		m_fBackSword_Time = 0.0f;
 		
 		int nIdx = DataManager.Sword_Data.nSword_IDX-1;

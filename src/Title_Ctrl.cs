@@ -68,6 +68,12 @@ public class Title_Ctrl : MonoBehaviour {
 	{
 		CancelInvoke ();
 		Destroy_Sword ();
+		// The monsters go too, and the fan starts again from the first sword on the next activation.
+		for(int nObject = 0; nObject < m_objEnemyObjects.transform.GetChildCount(); nObject++)
+		{
+			Destroy (m_objEnemyObjects.transform.GetChild (nObject).gameObject);
+		}
+		m_nIDX = 0;
 		gameObject.SetActive (false);
 	}
 

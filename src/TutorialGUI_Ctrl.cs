@@ -578,8 +578,7 @@ public class TutorialGUI_Ctrl : MonoBehaviour
 		m_BtnAchieve_2	.isEnabled	= false;
 		m_BtnReward	.isEnabled	= false;
 		m_BtnSNS_Bonus	.isEnabled	= false;
-		// Left enabled, unlike every other button here.
-		m_BtnSNS_Bonus_2.isEnabled	= true;
+		m_BtnSNS_Bonus_2.isEnabled	= false;
 	}
 	
 	void	Tutorial_Action	()

@@ -1,5 +1,6 @@
-// Stand-in for the Google Mobile Ads (AdMob) plug-in: a banner that loads at once and an interstitial
-// that, once loaded, is shown and closed at once.
+// Stand-in for the Google Mobile Ads (AdMob) plug-in: a banner that loads at once (or, when a test's own call
+// has set Fails, reports the failure on the next frame) and shows unless hidden, and an interstitial that, once
+// loaded, is shown and closed at once.
 using System;
 using UnityEngine;
 
@@ -7,7 +8,7 @@ namespace GoogleMobileAds.Api
 {
     public class AdFailedToLoadEventArgs : EventArgs
     {
-        AdFailedToLoadEventArgs()
+        internal AdFailedToLoadEventArgs()
         {
         }
     }
@@ -44,6 +45,10 @@ namespace GoogleMobileAds.Api
     public class BannerView
     {
         readonly AdPosition m_position;
+        bool m_hidden;
+
+        // Stand-in only: set by a test's own call (a banner that fails to load), never by the game or the host.
+        public static bool Fails { get; set; }
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -57,13 +62,36 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
-            EngineHost.Out.WriteLine("[AdMob] banner shown at " + m_position);
+            if (Fails)
+            {
+                EngineHost.Out.WriteLine("[AdMob] banner failed to load");
+                Action failed = null;
+                failed = () =>
+                {
+                    EngineHost.FrameDone -= failed;
+                    if (OnAdFailedToLoad != null)
+                        OnAdFailedToLoad(this, new AdFailedToLoadEventArgs());
+                };
+                EngineHost.FrameDone += failed;
+                return;
+            }
+            if (!m_hidden)
+                EngineHost.Out.WriteLine("[AdMob] banner shown at " + m_position);
             if (OnAdLoaded != null)
                 OnAdLoaded(this, EventArgs.Empty);
         }
 
+        public void Show()
+        {
+            if (!m_hidden)
+                return;
+            m_hidden = false;
+            EngineHost.Out.WriteLine("[AdMob] banner shown at " + m_position);
+        }
+
         public void Hide()
         {
+            m_hidden = true;
             EngineHost.Out.WriteLine("[AdMob] banner hidden");
         }
     }

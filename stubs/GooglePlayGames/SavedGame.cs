@@ -1,5 +1,5 @@
 // Stand-in for the Google Play Games plug-in: saved games, kept as one file per saved game in
-// Application.persistentDataPath + "/SavedGames/".
+// Application.persistentDataPath + "/SavedGames/", with its total played time in seconds in "PlayedTime/" there.
 using System;
 using System.IO;
 using System.Linq;
@@ -25,16 +25,21 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
     public interface ISavedGameMetadata
     {
+        TimeSpan TotalTimePlayed { get; }
     }
 
     public class SavedGameMetadataUpdate
     {
+        internal TimeSpan? PlayedTime;
+
         SavedGameMetadataUpdate()
         {
         }
 
         public class Builder
         {
+            TimeSpan? m_playedTime;
+
             public Builder WithUpdatedDescription(string description)
             {
                 return this;
@@ -42,12 +47,13 @@ namespace GooglePlayGames.BasicApi.SavedGame
 
             public Builder WithUpdatedPlayedTime(TimeSpan playedTime)
             {
+                m_playedTime = playedTime;
                 return this;
             }
 
             public SavedGameMetadataUpdate Build()
             {
-                return new SavedGameMetadataUpdate();
+                return new SavedGameMetadataUpdate { PlayedTime = m_playedTime };
             }
         }
     }
@@ -71,6 +77,16 @@ namespace GooglePlayGames.BasicApi.SavedGame
         public SavedGameFile(string filename)
         {
             Filename = filename;
+        }
+
+        // What the last commit recorded for this saved game; zero for one never written.
+        public TimeSpan TotalTimePlayed
+        {
+            get
+            {
+                string path = FileSavedGameClient.PlayedTimePath(Filename);
+                return File.Exists(path) ? TimeSpan.FromSeconds(double.Parse(File.ReadAllText(path), System.Globalization.CultureInfo.InvariantCulture)) : TimeSpan.Zero;
+            }
         }
     }
 
@@ -119,12 +135,21 @@ namespace GooglePlayGames.BasicApi.SavedGame
             callback(SavedGameRequestStatus.Success, new SavedGameFile(filename));
         }
 
+        internal static string PlayedTimePath(string filename)
+        {
+            Directory.CreateDirectory(Folder + "PlayedTime/");
+            return Folder + "PlayedTime/" + filename;
+        }
+
         public void CommitUpdate(ISavedGameMetadata metadata, SavedGameMetadataUpdate updateForMetadata, byte[] updatedBinaryData,
             Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
         {
             string filename = ((SavedGameFile)metadata).Filename;
             File.WriteAllBytes(Folder + filename, updatedBinaryData);
-            EngineHost.Out.WriteLine("[PlayGames] saved game " + filename + " written (" + updatedBinaryData.Length + " bytes)");
+            if (updateForMetadata.PlayedTime.HasValue)
+                File.WriteAllText(PlayedTimePath(filename), updateForMetadata.PlayedTime.Value.TotalSeconds.ToString(System.Globalization.CultureInfo.InvariantCulture));
+            EngineHost.Out.WriteLine("[PlayGames] saved game " + filename + " written (" + updatedBinaryData.Length + " bytes, "
+                + (int)metadata.TotalTimePlayed.TotalSeconds + " s played)");
             callback(SavedGameRequestStatus.Success, metadata);
         }
 

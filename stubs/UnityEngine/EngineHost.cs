@@ -207,6 +207,11 @@ namespace UnityEngine
 			s_Invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
 		}
 
+		internal static bool IsInvoking(MonoBehaviour target, string method)
+		{
+			return s_Invokes.Exists(i => i.target == target && i.method == method);
+		}
+
 		static void RunInvokes()
 		{
 			List<Invocation> due = s_Invokes.FindAll(i => i.due <= s_GameTime + 1e-6 && i.frame < s_Frame);
