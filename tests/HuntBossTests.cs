@@ -182,6 +182,37 @@ public class HuntBossTests
         }
     }
 
+    // A monster hit and not killed shakes, then makes its move decision each second again, so it goes on wandering.
+    [Fact]
+    public void Hunt_monsters_hit_and_not_killed_wander_again()
+    {
+        using (GameRun run = new GameRun(GameRun.SaveWith(s => s["UnLock"]["StageIDX"] = 19)))
+        {
+            run.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
+            run.Do("click MainGUI_Ctrl.Evt_Btn_Hunt");
+            run.Do("click StageSelcte_Wnd.Evt_Btn_Hunt_Stage StageBtn_Object#2");
+            IList enemies = (IList)run.Get(Hunt + "m_lstEnemyObjects");
+            Assert.Equal(5, enemies.Count);
+            Func<object, (float, float)> place = e => ((float)run.Get(Hunt + "m_lstEnemyObjects[" + enemies.IndexOf(e) + "].transform.position.x"),
+                (float)run.Get(Hunt + "m_lstEnemyObjects[" + enemies.IndexOf(e) + "].transform.position.y"));
+            int checkedMoves = 0;
+            for (int round = 0; round < 2; round++)
+            {
+                // Stage 20's five monsters have 62 or 70 HP against 10 damage: a swipe on each, nine in all.
+                for (int i = 0; i < enemies.Count && round * 5 + i < 9; i++) run.Do(SwipeOnly(run, i));
+                run.Do("wait 0.5");
+                var before = enemies.Cast<object>().ToDictionary(e => e, place);
+                run.Do("wait 20");
+                foreach (var e in before.Keys.Where(e => enemies.Contains(e)))
+                {
+                    Assert.NotEqual(before[e], place(e));
+                    checkedMoves++;
+                }
+            }
+            Assert.True(checkedMoves >= 7);
+        }
+    }
+
     [Fact]
     public void Boss_1_cut_every_throw_to_clear_it_pays_unlocks_boss_2_and_cools_down()
     {

@@ -40,6 +40,21 @@ public class PagesTests
             string monster = run.Do("click Library_Ctrl.Evt_Activate_Monster");
             Assert.Contains("m_Lib_Monster_ScrollItem(Clone)#0/m_btnInven_1/m_lbInven_1: Locked", monster);
             Assert.DoesNotContain("m_Lib_Jewel_Scroll", monster);
+
+            // A gem entry opened from the gems tab while a sword entry is open shows the gem alone.
+            run.Do("click MainGUI_Ctrl.Evt_Btn_PageClose");
+            run.Do("click GUIManager.Evt_Btn_Upgrade");
+            run.Do("click GemGUI_Ctrl.Evt_Btn_Make_Gem");
+            run.Do("click GUIManager.Evt_Btn_Upgrade");
+            run.Do("click MainGUI_Ctrl.Evt_Btn_Library");
+            run.Do("click Library_ScrollItem#1.Evt_Btn_Inven_1");
+            string tab = run.Do("click Library_Ctrl.Evt_Activate_Jewel");
+            int kind = System.Array.FindIndex(new[] { 1, 2, 3 }, n => tab.Contains("m_Lib_Jewel_ScrollItem(Clone)#0/m_btnInven_" + n + " [enabled]")) + 1;
+            string gem = run.Do("click Library_ScrollItem#20.Evt_Btn_Inven_" + kind);
+            Assert.Contains("sprite ObjectView_Ctrl/m_spViewJewel: Image/Game/GEM/", gem);
+            Assert.Contains("Library_Ctrl/m_btnInven_Jewel [enabled]", gem);
+            Assert.DoesNotContain("m_spViewSword", gem);
+            Assert.DoesNotContain("Library_Ctrl/m_btnInven_Sword", gem);
         }
     }
 
@@ -209,6 +224,9 @@ public class PagesTests
             Assert.Contains("m_objCloud_SaveOK/m_LbBtnCloudSaveOK", run.Do("click Setup_Ctrl.Evt_Btn_SaveData"));
             string saved = run.Do("click Setup_Ctrl.Evt_Btn_SaveData_OK");
             Assert.Contains("[PlayGames] saved game SWORD_SAVE_DATA.dat written", saved);
+            // The saved game's played time is the time played so far, not the time of day.
+            int played = int.Parse(System.Text.RegularExpressions.Regex.Match(saved, @"bytes, (\d+) s played\)").Groups[1].Value);
+            Assert.InRange(played, (int)(float)run.Get("UnityEngine.Time.time") - 1, (int)(float)run.Get("UnityEngine.Time.time"));
             Assert.Contains("m_objCloud_DONE/m_LbBtnCloudDone", saved);
             Assert.DoesNotContain("m_objCloud_Wnd", run.Do("click Setup_Ctrl.Evt_Btn_CloudDone"));
             Assert.False(run.Ended);

@@ -153,8 +153,16 @@ public class ShopTests
 	{
 		using( GameRun run = new GameRun() )
 		{
+			// A banner that failed to load is requested again the next time the forge opens.
 			run.Do( "click TitleGUI_Ctrl.Evt_Btn_GameStart" );
-			Assert.Contains( "[AdMob] banner shown at Top", run.Do( "click StoryGUI_Ctrl.Evt_Btn_Skip" ) );
+			run.Call( "GoogleMobileAds.Api.BannerView.set_Fails", true );
+			Assert.Contains( "[AdMob] banner failed to load", run.Do( "click StoryGUI_Ctrl.Evt_Btn_Skip" ) );
+			run.Call( "GoogleMobileAds.Api.BannerView.set_Fails", false );
+			run.Do( "wait 2" );
+			run.Do( "click MainGUI_Ctrl.Evt_Btn_Hunt" );
+			run.Do( "click StageSelcte_Wnd.Evt_Btn_Hunt_Stage StageBtn_Object#0" );
+			run.Do( "click HuntGUI_Ctrl.Evt_Btn_StageClose" );
+			Assert.Contains( "[AdMob] banner shown at Top", run.Do( "click HuntGUI_Ctrl.Evt_Btn_StageClose_OK" ) );
 
 			run.Call( "UnityEngine.Advertisements.Advertisement.set_Fails", true );
 			run.Do( "click MainGUI_Ctrl.Evt_Btn_SwordIncrease" );
