@@ -354,15 +354,16 @@ public class Gem_Ctrl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Finds the lowest level from 1 to 31 with two unequipped, untouched gems of one kind and
-	/// marks that pair AUTO. At one level Damage beats critical damage, which beats critical rate.
+	/// Finds the lowest level below the top one with two unequipped, untouched gems of one kind and
+	/// marks that pair AUTO; two top-level gems are never merged, as when dropped on each other. At
+	/// one level Damage beats critical damage, which beats critical rate.
 	/// </summary>
 	void Auto_Combine( ) {
 		m_fCombine_MoveTime = 0;
 		List<Gem_Object> lstDamage = new List<Gem_Object>( );
 		List<Gem_Object> lstCriticalDmg = new List<Gem_Object>( );
 		List<Gem_Object> lstCriticalRate = new List<Gem_Object>( );
-		for(int i = 1 ; i < 32 ; i++) {
+		for(int i = 1 ; i < Table_Data.m_lstJEWEL_Damage.Count ; i++) {
 			foreach(Gem_Object jewelObj in DataManager.m_lstGemObject) {
 				if(jewelObj.bEQUIPED == false && jewelObj.nGEM_LEVEL == i && jewelObj.nSTATE != Gem_Object.JEWEL_STATE.TOUCH) {
 					if(jewelObj.nGEM_KIND == Enum.GEM_KIND.DAMAGE) {

@@ -54,9 +54,13 @@ public static class SaveManager
 		public SystemLanguage nLANGUAGE;
 	}
 
-	// Synchronous: CloudManager reads the file right after this returns.
+	// Synchronous: CloudManager reads the file right after this returns. After a cloud load the file
+	// holds the loaded game, and the old one in memory is not written over it.
 	public static void SaveData_All()
 	{
+		if(DataManager.m_bCloudLoadDone_Quit)
+			return;
+
 		// The gems on the board are live objects; their values go back into Jewel_List, from which
 		// Gem_Ctrl makes them again on the next start.
 		DataManager.Jewel_List.m_lstJewelObjects = new List<DataManager.JEWEL_OBJECT>();

@@ -256,6 +256,12 @@ public class Setup_Ctrl : MonoBehaviour
     // 설정창 비활성화 요청
     public void Req_Deactivate_Ctrl()
     {
+        // Closing the page after a cloud load quits as Done does, so the old game in memory can never
+        // be saved over the loaded file.
+        if (m_nCloudState == CLOUD_STATE.LOAD_DONE)
+        {
+            Evt_Btn_CloudDone();
+        }
         m_nCloudState = CLOUD_STATE.NONE;
         gameObject.SetActive(false);
     }
@@ -272,6 +278,8 @@ public class Setup_Ctrl : MonoBehaviour
     // 데이터 서버로드 처리 요청
     public void Req_CloudLoadDone()
     {
+        // The save file now holds the loaded game; nothing may write the old one over it before the quit.
+        DataManager.m_bCloudLoadDone_Quit = true;
         m_nCloudState = CLOUD_STATE.LOAD_DONE;
         Activate_CloudWnd(CLOUD_STATE.LOAD_DONE);
     }

@@ -148,6 +148,29 @@ public class GemTests
         }
     }
 
+    // Two top-level (30) gems are left alone by the auto combine, as a drop of one on the other leaves them.
+    [Fact]
+    public void Gem_auto_combine_leaves_two_top_level_gems()
+    {
+        string dir = GameRun.SaveWith(s =>
+        {
+            s["Jewel_List"]["m_lstJewelObjects"] = System.Text.Json.Nodes.JsonNode.Parse(
+                "[{\"m_nKind\":1,\"m_nLevel\":30,\"m_bEquiped\":false,\"m_nEquiped_IDX\":-1,\"m_fEquiped_Bonus\":0},{\"m_nKind\":1,\"m_nLevel\":30,\"m_bEquiped\":false,\"m_nEquiped_IDX\":-1,\"m_fEquiped_Bonus\":0}]");
+            s["Jewel_Data"]["nJewel_Capacity_Cnt"] = 2;
+            s["Skill_Data"]["nAuto_Combine_LV"] = 1;
+            s["Cool_Time"]["nAuto_Combine_Sec"] = 1;
+        });
+        using (GameRun run = new GameRun(dir))
+        {
+            run.Do("click TitleGUI_Ctrl.Evt_Btn_GameStart");
+            run.Do("click GUIManager.Evt_Btn_Upgrade");
+            Assert.Equal(2, Count(run));
+            run.Do("wait 5");
+            Assert.Equal(2, Count(run));
+            Assert.Equal(30, Level(run, 0));
+        }
+    }
+
     // A hole takes only its own kind; a locked hole (4 and 5 until bought) opens the slot window when touched.
     [Fact]
     public void Gem_holes_refuse_other_kinds_and_locked_ones_show_the_slot_window()

@@ -246,6 +246,19 @@ public class PagesTests
         using (GameRun again = new GameRun(dataPath))
         {
             Assert.Equal(10, (int)again.Get("DataManager.Quest_List.m_arrQuestValue[0]"));
+            // The back key on the loaded message closes the page and quits as Done does, keeping the loaded save.
+            again.ToForge(wait: false);
+            again.Taps(10);
+            again.Do("wait 11");
+            again.Do("click MainGUI_Ctrl.Evt_Btn_PageSetup");
+            again.Do("click Setup_Ctrl.Evt_Btn_ReloadData");
+            Assert.Contains("m_objCloud_DONE/m_LbBtnCloudDone", again.Do("click Setup_Ctrl.Evt_Btn_ReloadData_OK"));
+            again.Do("key escape");
+            Assert.True(again.Ended);
+        }
+        using (GameRun third = new GameRun(dataPath))
+        {
+            Assert.Equal(10, (int)third.Get("DataManager.Quest_List.m_arrQuestValue[0]"));
         }
     }
 
