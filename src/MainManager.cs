@@ -96,13 +96,10 @@ public class MainManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A cloud load has already replaced the save file; saving now would overwrite it.
+    /// Saves on quit; after a cloud load SaveData_All itself leaves the loaded file as it is.
     /// </summary>
     void OnApplicationQuit()
     {
-        if (DataManager.m_bCloudLoadDone_Quit == false)
-        {
-            SaveManager.SaveData_All();
-        }
+        SaveManager.SaveData_All();
     }
 }
