@@ -1,4 +1,4 @@
-// Job 1: boot and title; the start button goes to the story on a first run, the story's end to the forge and
+// Boot and title; the start button goes to the story on a first run, the story's end to the forge and
 // the tutorial, and a second start with the story done straight to the forge.
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 6 (boss 2 duel), 7 (PvP) and 21 (story cut-scenes), all moved by the animation events of their clips.
+// The boss 2 duel, PvP and the story cut-scenes, all moved by the animation events of their clips.
 using System;
 using Xunit;
 
@@ -45,7 +45,7 @@ public class DuelAndStoryTests
     }
 
     [Fact]
-    public void Job07_PvP_gates_matching_countdown_fight_reward_and_cooldown()
+    public void PvP_gates_matching_countdown_fight_reward_and_cooldown()
     {
         using (GameRun low = new GameRun())
         {
@@ -98,7 +98,7 @@ public class DuelAndStoryTests
     }
 
     [Fact]
-    public void Job06_Boss2_duel_win_pays_and_unlocks_boss_3()
+    public void Boss2_duel_win_pays_and_unlocks_boss_3()
     {
         using (GameRun run = new GameRun(SaveAtLevel15(0)))
         {
@@ -133,7 +133,7 @@ public class DuelAndStoryTests
     }
 
     [Fact]
-    public void Job21_Story_cut_scenes_open_each_other_and_next_on_the_last_ends_the_story()
+    public void Story_cut_scenes_open_each_other_and_next_on_the_last_ends_the_story()
     {
         using (GameRun run = new GameRun())
         {

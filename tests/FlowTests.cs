@@ -1,4 +1,4 @@
-// Jobs 22 (tutorial windows), 23 (sword view and object view), 24 (save and load across restarts), 25 (back key).
+// Tutorial windows, sword view and object view, save and load across restarts, back key.
 using System.IO;
 using Xunit;
 

@@ -1,4 +1,4 @@
-// Jobs 2, 19, 20 and 26: sword forging, the notice window, the sale window and the timers.
+// Sword forging, the notice window, the sale window and the timers.
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
@@ -6,7 +6,7 @@ using Xunit;
 public class ForgeTests
 {
     [Fact]
-    public void Job2_sword_forging()
+    public void Sword_forging()
     {
         using (GameRun run = new GameRun().ToForge(close: true))
         {
@@ -24,7 +24,7 @@ public class ForgeTests
     }
 
     [Fact]
-    public void Job19_notice_window_shows_a_tip_once()
+    public void Notice_window_shows_a_tip_once()
     {
         string data;
         using (GameRun run = new GameRun().ToForge(close: true))
@@ -59,7 +59,7 @@ public class ForgeTests
     }
 
     [Fact]
-    public void Job20_sale_window_offered_once_at_level_17_unpaid_grants_nothing()
+    public void Sale_window_offered_once_at_level_17_unpaid_grants_nothing()
     {
         using (GameRun run = new GameRun().ToForge(close: true))
         {
@@ -83,7 +83,7 @@ public class ForgeTests
     }
 
     [Fact]
-    public void Job26_timers_count_down_with_the_ticks()
+    public void Timers_count_down_with_the_ticks()
     {
         using (GameRun run = new GameRun().ToForge(close: true))
         {

@@ -1,4 +1,4 @@
-// Job 3: gems. Kinds and levels are drawn at random: the tests read the draws and act on them.
+// Gems. Kinds and levels are drawn at random: the tests read the draws and act on them.
 using System;
 using System.Linq;
 using Xunit;

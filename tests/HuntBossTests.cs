@@ -1,4 +1,4 @@
-// Jobs 4 (hunt) and 5 (bosses 1, 3, 4, 5), through the host's commands.
+// The hunt and bosses 1, 3, 4 and 5, through the host's commands.
 // Shortest path: title GameStart, story Skip, wait for the first reward; then MainGUI_Ctrl.Evt_Btn_Hunt and
 // StageSelcte_Wnd.Evt_Btn_Hunt_Stage StageBtn_Object#0, or MainGUI_Ctrl.Evt_Btn_Boss, tap Boss_ScrollItem#n
 // and BossGUI_Ctrl.Evt_Btn_Rule_OK.

@@ -1,4 +1,4 @@
-// Jobs 12-17, 27, 28: library and object view, quests, milestone rewards, setup, cloud save, achievements and
+// Library and object view, quests, milestone rewards, setup, cloud save, achievements and
 // leaderboards, the speed-hack guard, analytics through IGAWorks.
 using System.Collections.Generic;
 using Xunit;

@@ -1,4 +1,4 @@
-// Jobs 8, 9, 10, 11 and 18: shop and in-app purchase, sword-increase page, skill-increase page, equipment,
+// Shop and in-app purchase, sword-increase page, skill-increase page, equipment,
 // ads and ad buffs. Path: start, skip the story, then the main page buttons.
 using Xunit;
 
@@ -6,7 +6,7 @@ public class ShopTests
 {
 	static int Int( GameRun run, string path ) { return System.Convert.ToInt32( run.Get( path ) ); }
 
-	// Job 8: the unpaid store grants nothing; a paid one goes through the validator and grants once.
+	// The unpaid store grants nothing; a paid one goes through the validator and grants once.
 	[Fact]
 	public void Shop_purchase_grants_only_when_paid_and_only_once()
 	{
@@ -33,7 +33,7 @@ public class ShopTests
 		}
 	}
 
-	// Job 8, purchase timers: a timed item grants, then its button is disabled while its timer counts down.
+	// Purchase timers: a timed item grants, then its button is disabled while its timer counts down.
 	[Fact]
 	public void Shop_timed_item_counts_down_and_refuses_a_repurchase_meanwhile()
 	{
@@ -54,7 +54,7 @@ public class ShopTests
 		}
 	}
 
-	// Job 9: stat levels paid in gold and abrasive; double gold through a rewarded ad, double EXP at once
+	// Stat levels paid in gold and abrasive; double gold through a rewarded ad, double EXP at once
 	// with ad skip.
 	[Fact]
 	public void Sword_increase_page_buys_levels_and_ad_buffs()
@@ -87,7 +87,7 @@ public class ShopTests
 		}
 	}
 
-	// Job 10: auto skill and jewel skill levels; "get abrasive" pays its growing gold through an ad.
+	// Auto skill and jewel skill levels; "get abrasive" pays its growing gold through an ad.
 	[Fact]
 	public void Skill_increase_page_buys_skills_and_the_ad_reward()
 	{
@@ -114,7 +114,7 @@ public class ShopTests
 		}
 	}
 
-	// Job 11: a purchase raises one random slot, lists it and recomputes the values; without 300 abrasive
+	// A purchase raises one random slot, lists it and recomputes the values; without 300 abrasive
 	// nothing happens.
 	[Fact]
 	public void Equipment_purchase_raises_one_slot()
@@ -146,7 +146,7 @@ public class ShopTests
 		}
 	}
 
-	// Job 18: banner and full-screen ads until ad skip, the AD warning when a rewarded ad fails, the buff
+	// Banner and full-screen ads until ad skip, the AD warning when a rewarded ad fails, the buff
 	// timer and a buff toggle.
 	[Fact]
 	public void Ads_banner_warning_buff_timer_and_toggle()
