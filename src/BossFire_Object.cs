@@ -24,12 +24,12 @@ public class BossFire_Object : MonoBehaviour {
 		// Progress per physics step; at the default 0.02 s step, 0.005..0.01 means about 2..4
 		// seconds of travel.
 		m_fSpeed = Random.RandomRange(0.005f, 0.01f);
-		int	nDest = Random.RandomRange(0, 3);
+		int	nStart = Random.RandomRange(0, 3);
 		
 		m_vecStart = vec_Start;
 		// Each start point has its own sorting order so the centre one draws behind the side ones
 		// (2 against 4).
-		switch(nDest){
+		switch(nStart){
 		case 0:
 			m_vecStart.y -= 0.38f;
 			gameObject.GetComponent<SpriteRenderer>().sortingOrder = 2;

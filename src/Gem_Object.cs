@@ -350,14 +350,13 @@ public class Gem_Object : MonoBehaviour
 
         // set Start Position
         float fDistancen = 0;
-        int nRadian = 0;
+        int nAngle = 0;
 
         fDistancen = UnityEngine.Random.RandomRange (1.2f, 2.2f);
-        nRadian = UnityEngine.Random.RandomRange (0, 360);
+        nAngle = UnityEngine.Random.RandomRange (0, 360);
 
-        Vector3 Dis = new Vector3 (fDistancen, 0f, 0f);
-        transform.localPosition = Dis;
-        transform.RotateAround (m_vecSwordPos, new Vector3 (0, 0, 1), nRadian);
+        transform.localPosition = new Vector3 (fDistancen, 0f, 0f);
+        transform.RotateAround (m_vecSwordPos, new Vector3 (0, 0, 1), nAngle);
 
         float fErrorBound = UnityEngine.Random.RandomRange (-0.7f, 0.7f);
 

@@ -160,10 +160,10 @@ public class GooglePlayManager : MonoBehaviour, RealTimeMultiplayerListener {
 
         // Encoding.Default must match SendToMessage on both devices, or names with non-ASCII
         // characters arrive garbled.
-        string tmpString = System.Text.Encoding.Default.GetString( data );
+        string receivedText = System.Text.Encoding.Default.GetString( data );
         // RemoveEmptyEntries shifts every later field left when one is empty, such as a blank user
         // name, so the fixed indexes below then read the wrong values.
-        string[] splitDataArray = tmpString.Split( new string[] { ":" }, StringSplitOptions.RemoveEmptyEntries );
+        string[] splitDataArray = receivedText.Split( new string[] { ":" }, StringSplitOptions.RemoveEmptyEntries );
 
         if ( splitDataArray.Length == 0 ) {
             return;

@@ -82,16 +82,16 @@ public class Hunt_Ctrl : MonoBehaviour {
 			int nBackImg = int.Parse(Table_Data.m_lstHuntStage[i].strImage);
 			int nIDX = 0;
 			// True means the image is not listed yet and needs a new entry.
-			bool bFind = true;
+			bool bNotFound = true;
 			for(int nImg = 0 ; nImg < m_lstMonsterImgRange.Count ; nImg++) {
 				if(m_lstMonsterImgRange[nImg].nBackImgNum == nBackImg) {
 					nIDX = nImg;
-					bFind = false;
+					bNotFound = false;
 					break;
 				}				
 			}
 
-			if(bFind == true) {				
+			if(bNotFound == true) {				
 				MONSTER_IMG_RANGE tmpRange = new MONSTER_IMG_RANGE( );
 				// Starts min high and max at 0 so the first real index replaces the min.
 				tmpRange.nMin = 1000000;

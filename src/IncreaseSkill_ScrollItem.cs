@@ -71,7 +71,7 @@ public class IncreaseSkill_ScrollItem : MonoBehaviour
     //  --------------------------------------------------------------------------
     //  -    Unity GUI                                                            -
     //  --------------------------------------------------------------------------
-    public void Initialize(Enum.INCREASE_ITEM nItemKind, Enum.POINT nPrice, DeleUpdateGUI Evt_UpdateScroll)
+    public void Initialize(Enum.INCREASE_ITEM nItemKind, Enum.POINT nPriceKind, DeleUpdateGUI Evt_UpdateScroll)
     {
         m_objTutorial_Arrow.SetActive(false);
         m_objIncrease_GUI.SetActive(true);
@@ -81,7 +81,7 @@ public class IncreaseSkill_ScrollItem : MonoBehaviour
 
         Del_Evt_UpdateScrollItem_All = Evt_UpdateScroll;
         m_nItemKind    = nItemKind;
-        m_nPriceKind   = nPrice;
+        m_nPriceKind   = nPriceKind;
         m_nPrice       = 0;
         m_str_SplitID  = string.Empty;
 

@@ -62,7 +62,7 @@ public class IncreaseSword_ScrollItem : MonoBehaviour {
 	//===============
 	//Init
 	///초기화.
-	public void Initialize(Enum.INCREASE_ITEM nItemKind, Enum.POINT nPrice, DeleUpdateGUI Evt_UpdateScroll) {
+	public void Initialize(Enum.INCREASE_ITEM nItemKind, Enum.POINT nPriceKind, DeleUpdateGUI Evt_UpdateScroll) {
 		// Rows may be reused, so every view state that Initialize_Split or the tutorial can turn
 		// on is reset here first.
 		m_objTutorial_Arrow.SetActive(false);
@@ -73,7 +73,7 @@ public class IncreaseSword_ScrollItem : MonoBehaviour {
 		Del_Evt_UpdateScrollItem_All	= Evt_UpdateScroll;
 
 		m_nItemKind						= nItemKind;
-		m_nPriceKind					= nPrice;
+		m_nPriceKind					= nPriceKind;
 
 		// Price stays 0 until Update_GUI reads the next level from the table, so ad rows always
 		// check against 0 and never charge.

@@ -268,13 +268,13 @@ public class Library_ScrollItem : MonoBehaviour
 	/// </summary>
 	private void Activate_Btn_Inven()
 	{
-		int IDX = 0;
+		int nItemCnt = 0;
 
 		switch(m_nLibKind)
 		{
 			case Enum.LIBRARY.SWORD:
 			{
-				IDX = Table_Data.m_lstSWORD_LEVEL.Count;
+				nItemCnt = Table_Data.m_lstSWORD_LEVEL.Count;
 				break;
 			}
 
@@ -282,28 +282,28 @@ public class Library_ScrollItem : MonoBehaviour
 			{
 				// Gem rows always hold all three kinds, so the damage table length times 3 covers
 				// every gem slot; with 10 levels that gives 30, which fills rows 0 to 9.
-				IDX = (Table_Data.m_lstJEWEL_Damage.Count * 3);
+				nItemCnt = (Table_Data.m_lstJEWEL_Damage.Count * 3);
 				break;
 			}
 				
 			case Enum.LIBRARY.MONSTER:
 			{
-				IDX = Table_Data.m_lstMonster.Count;
+				nItemCnt = Table_Data.m_lstMonster.Count;
 				break;
 			}
 		}
 
-		if (m_nStartIDX < IDX)
+		if (m_nStartIDX < nItemCnt)
 		{
 			m_btnInven_1.gameObject.SetActive(true);
 		}
 
-		if (m_nStartIDX+1 < IDX)
+		if (m_nStartIDX+1 < nItemCnt)
 		{
 			m_btnInven_2.gameObject.SetActive (true);
 		}
 
-		if (m_nStartIDX+2 < IDX)
+		if (m_nStartIDX+2 < nItemCnt)
 		{
 			m_btnInven_3.gameObject.SetActive (true);
 		}

@@ -145,14 +145,14 @@ public class PVP_Ctrl : MonoBehaviour
 
     public bool Req_EnermyAction(Enum.ACTION nAction)
     {
-        bool bIsDefense = false;
+        bool bIsAccepted = false;
 
         // Same rule as for the player: each enemy command replaces any running move repeater.
         CancelInvoke("Invoke_EnemyMoveAction");
 
         if (DataManager.m_bStopAttack)
         {
-            return bIsDefense;
+            return bIsAccepted;
         }
 
         m_nEnemyAction = nAction;
@@ -178,7 +178,7 @@ public class PVP_Ctrl : MonoBehaviour
                 {
                     // Only this branch sets the return value; moves and NONE always report false
                     // to the AI.
-                    bIsDefense = m_cEnemy_Object.Req_Action(nAction);
+                    bIsAccepted = m_cEnemy_Object.Req_Action(nAction);
                 }
                 break;
             default:
@@ -189,7 +189,7 @@ public class PVP_Ctrl : MonoBehaviour
 
         // Action Log
         LogManager.instance.Req_Report_Log("EnermyAction : " + nAction, Enum.LOG.PVP);
-        return bIsDefense;
+        return bIsAccepted;
     }
 
     public void Req_Start_AI()
@@ -561,7 +561,7 @@ public class PVP_Ctrl : MonoBehaviour
     // AI 동작
     private void Invoke_AutoAttack()
     {
-        bool bIsDefense;
+        bool bIsAccepted;
 
         int nAction;
 
@@ -572,8 +572,8 @@ public class PVP_Ctrl : MonoBehaviour
             nAction = Random.RandomRange(0, 100);
             if (nAction < 30)
             {
-                bIsDefense = Req_EnermyAction(Enum.ACTION.ACT_DEFENSE);
-                if (bIsDefense)
+                bIsAccepted = Req_EnermyAction(Enum.ACTION.ACT_DEFENSE);
+                if (bIsAccepted)
                 {
                     // A successful defense resets the move timer so the enemy holds its ground for
                     // another 0.3 s instead of stepping right after blocking.
@@ -586,8 +586,8 @@ public class PVP_Ctrl : MonoBehaviour
             }
             else if (30 <= nAction && nAction < 80)
             {
-                bIsDefense = Req_EnermyAction(Enum.ACTION.ACT_ATTACK);
-                if (bIsDefense)
+                bIsAccepted = Req_EnermyAction(Enum.ACTION.ACT_ATTACK);
+                if (bIsAccepted)
                 {
                     // The wait after an accepted action grows with its weight: 0.3 s for defense,
                     // 0.7 s for attack, 1.1 s for heavy attack.
@@ -597,8 +597,8 @@ public class PVP_Ctrl : MonoBehaviour
             }
             else if (80 <= nAction && nAction < 100)
             {
-                bIsDefense = Req_EnermyAction(Enum.ACTION.ACT_HEAVY_ATTACK);
-                if (bIsDefense)
+                bIsAccepted = Req_EnermyAction(Enum.ACTION.ACT_HEAVY_ATTACK);
+                if (bIsAccepted)
                 {
                     Invoke("Invoke_AutoAttack", 1.1f);
                     return;

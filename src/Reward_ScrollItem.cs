@@ -42,9 +42,9 @@ public class Reward_ScrollItem : MonoBehaviour {
 	/// Order matters here. Init_Reward must set m_nReward_Kind before Init_Language_Script reads
 	/// it, and Init_Language_Title must set m_nClearValue before Update_Value divides by it.
 	/// </summary>
-	public void Initialize(Enum.REWARD_ITEM nReward_Kind)
+	public void Initialize(Enum.REWARD_ITEM nReward_Item)
 	{
-		m_nReward_Item		= nReward_Kind;
+		m_nReward_Item		= nReward_Item;
 		// Reset to NONE so an item missing from Init_Reward's switch grants nothing and shows only
 		// the bare reward label.
 		m_nReward_Kind		= Enum.REWARD_KIND.NONE;

@@ -19,7 +19,7 @@ public class Shop_Ctrl : MonoBehaviour
 		m_lstShop_ScrollItem	= new List<Shop_ScrollItem>();
 		m_lstShop_SplitItem		= new List<Shop_ScrollItem>();
 
-		Init_Equipment_Scroll();
+		Init_Shop_Scroll();
 		// The template stays in the scene but hidden; only clones are shown.
 		m_Shop_ScrollItem.gameObject.SetActive( false );
 		gameObject.SetActive( false );
@@ -68,7 +68,7 @@ public class Shop_Ctrl : MonoBehaviour
 	}
 
 	// 스크롤 뷰 생성
-	private void Init_Equipment_Scroll()
+	private void Init_Shop_Scroll()
 	{
 		m_Shop_Scroll_Grid.SetActive( true );
 		

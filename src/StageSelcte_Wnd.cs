@@ -94,9 +94,9 @@ public class StageSelcte_Wnd : MonoBehaviour
 				{		
 					// A release within 10 pixels of the press height counts as a tap. Larger
 					// movement is a scroll drag and selects nothing.
-					float fMouseUp_Y = Mathf.Abs (Input.mousePosition.y - m_fMouseDown_Y);
+					float fMoveDist_Y = Mathf.Abs (Input.mousePosition.y - m_fMouseDown_Y);
 
-					if (fMouseUp_Y < 10f) 
+					if (fMoveDist_Y < 10f) 
 					{
 						Boss_ScrollItem cObj = UICamera.hoveredObject.GetComponent<Boss_ScrollItem> ();
 

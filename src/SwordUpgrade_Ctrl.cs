@@ -230,7 +230,7 @@ public class SwordUpgrade_Ctrl : MonoBehaviour {
 		// 100 can still fail rarely.
 		float rand = UnityEngine.Random.RandomRange (0.0f, 100.1f);
 		// Integer range excludes the max, giving a success spot index of 0-5.
-		int rand2 = UnityEngine.Random.RandomRange (0, 6);
+		int nSuccessSpot = UnityEngine.Random.RandomRange (0, 6);
 
 		// An active exp buff makes every hit succeed regardless of the roll.
 		if (rand < DataManager.Skill_Increase_Value.nSword_Forge_Rate || DataManager.Cool_Time.nExp_Buff_Sec > 0)
@@ -254,15 +254,15 @@ public class SwordUpgrade_Ctrl : MonoBehaviour {
 			{
 				if (DataManager.Cool_Time.nExp_Buff_Sec > 0)
 				{
-					m_cEffectManager.Req_Create_Effect_POS (EffectManager.EFFECT.HAMMER_SUCCESS_BUF, m_lstHammerVector [rand2]);
+					m_cEffectManager.Req_Create_Effect_POS (EffectManager.EFFECT.HAMMER_SUCCESS_BUF, m_lstHammerVector [nSuccessSpot]);
 				}
 				else if (AddOnDataManager.bEXP_HAMMER)
 				{
-					m_cEffectManager.Req_Create_Effect_POS (EffectManager.EFFECT.HAMMER_SUCCESS_SHOP, m_lstHammerVector [rand2]);
+					m_cEffectManager.Req_Create_Effect_POS (EffectManager.EFFECT.HAMMER_SUCCESS_SHOP, m_lstHammerVector [nSuccessSpot]);
 				} 
 				else 
 				{
-					m_cEffectManager.Req_Create_Effect_POS (EffectManager.EFFECT.HAMMER_SUCCESS, m_lstHammerVector [rand2]);
+					m_cEffectManager.Req_Create_Effect_POS (EffectManager.EFFECT.HAMMER_SUCCESS, m_lstHammerVector [nSuccessSpot]);
 				}
 
 				if(DataManager.m_bFeverTime)
@@ -278,15 +278,15 @@ public class SwordUpgrade_Ctrl : MonoBehaviour {
 			if(DataManager.m_nGameState == DataManager.GAME_STATE.SWORD_UPGRADE)
 			{
 				// Picks failure spot 6 or 7.
-				int rand3 = UnityEngine.Random.RandomRange (6, 8);
+				int nFailSpot = UnityEngine.Random.RandomRange (6, 8);
 
 				if (AddOnDataManager.bEXP_HAMMER)
 				{
-					m_cEffectManager.Req_Create_Effect_POS (EffectManager.EFFECT.HAMMER_FAIL_SHOP, m_lstHammerVector [rand3]);
+					m_cEffectManager.Req_Create_Effect_POS (EffectManager.EFFECT.HAMMER_FAIL_SHOP, m_lstHammerVector [nFailSpot]);
 				}
 				else
 				{
-					m_cEffectManager.Req_Create_Effect_POS (EffectManager.EFFECT.HAMMER_FAIL, m_lstHammerVector [rand3]);
+					m_cEffectManager.Req_Create_Effect_POS (EffectManager.EFFECT.HAMMER_FAIL, m_lstHammerVector [nFailSpot]);
 				}
 
 				m_cSound_Manager.Req_Play_Sound (Enum.SOUND.HAMMER_FAIL);

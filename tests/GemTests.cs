@@ -134,12 +134,12 @@ public class GemTests
             for (int i = 0; i < 4; i++) run.Do("click IncreaseSkill_ScrollItem#12.Evt_Btn_Purchace");
             for (int i = 0; i < 6; i++) run.Do("click IncreaseSkill_ScrollItem#15.Evt_Btn_Purchace");
             run.Do("click MainGUI_Ctrl.Evt_Btn_PageClose");
-            int count = Count(run), pair = Kind(run, a), abrasive = (int)run.Get("DataManager.Point_Data.nAbrasive_Point");
+            int count = Count(run), pairKind = Kind(run, a), abrasive = (int)run.Get("DataManager.Point_Data.nAbrasive_Point");
             Assert.Equal(500 - 132 - 81 - 208, abrasive);
 
             run.Do("wait 37");
             Assert.Equal(count - 1, Count(run));
-            Assert.Contains(pair, Enumerable.Range(0, Count(run)).Where(i => Level(run, i) == 2).Select(i => Kind(run, i)));
+            Assert.Contains(pairKind, Enumerable.Range(0, Count(run)).Where(i => Level(run, i) == 2).Select(i => Kind(run, i)));
             run.Do("wait 6");
             Assert.Equal(count, Count(run));
             Assert.Equal(abrasive, (int)run.Get("DataManager.Point_Data.nAbrasive_Point"));
