@@ -128,7 +128,7 @@ public class ArchieveManager : MonoBehaviour {
 
 		// Progress is always 100, so every call unlocks the achievement outright. The callback
 		// logs the same message whether success is true or false.
-		Social.ReportProgress(archievedKind,(double)(100), (bool success)=>{
+		Social.ReportProgress(archievedKind,100, (bool success)=>{
 			LogManager.instance.Req_Report_Log("Sucess to Report Archieve Kind : " +  kind,Enum.LOG.ARCHIEVE);
 		});
 	}

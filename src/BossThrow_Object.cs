@@ -97,7 +97,7 @@ public class BossThrow_Object : MonoBehaviour {
 	
 	private void Load_Image(){
 		if(m_bTrap){
-			m_spObject.sprite = Resources.Load<Sprite>("Image/Game/HUNT/BOSS/Egg") as Sprite;
+			m_spObject.sprite = Resources.Load<Sprite>("Image/Game/HUNT/BOSS/Egg");
 		}
 	}
 	

@@ -161,9 +161,9 @@ public class Boss_Ctrl_3 : MonoBehaviour
 
 		//생성
 		if( bTrap )
-			b_Object				= (BossThrow_Object) Instantiate(m_cThrowTrapObject);
+			b_Object				= Instantiate(m_cThrowTrapObject);
 	    else
-			b_Object				= (BossThrow_Object) Instantiate(m_cThrowObject);
+			b_Object				= Instantiate(m_cThrowObject);
 	    // Parenting every clone under the throw group is what lets Destroy_All find and remove
 	    // them.
 	    b_Object.transform.parent				= m_objThrowGroup.transform;

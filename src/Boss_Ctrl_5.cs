@@ -225,7 +225,7 @@ public class Boss_Ctrl_5 : MonoBehaviour {
 		BossFire_Object f_Object;
 		
 		//생성
-		f_Object					= (BossFire_Object) Instantiate(m_cFireObject);
+		f_Object					= Instantiate(m_cFireObject);
 		
 		//경로 설정
 		f_Object.transform.parent		= m_objFireGroup.transform;

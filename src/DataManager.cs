@@ -757,7 +757,7 @@ public static partial class DataManager{
 		if(Equipment_Value.fGold_IncreaseRate > 0 && Point > 0){
 			// The percentage bonus is truncated to int, so small gains can get no bonus at all
 			// (e.g. 10 * 5% = 0.5 → 0).
-			nPoint += (int)((float)nPoint * (Equipment_Value.fGold_IncreaseRate/100.0f));
+			nPoint += (int)(nPoint * (Equipment_Value.fGold_IncreaseRate/100.0f));
 		}
 		
 		// Only income counts toward the accumulated total, as in Update_GoldPoint.

@@ -279,7 +279,7 @@ public class Enemy_Object : MonoBehaviour {
               {
                      // Each monster gets its own copy of the template slider, parented under the
                      // shared GUI object so NGUI can draw it.
-                     m_sdHP = (UISlider)Instantiate(m_sdHP_Org);
+                     m_sdHP = Instantiate(m_sdHP_Org);
                      m_sdHP.transform.parent = m_Hp_Objects.transform;
                      m_sdHP.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
                      m_sdHP.gameObject.SetActive(true);
@@ -303,7 +303,7 @@ public class Enemy_Object : MonoBehaviour {
               {
                      // Every child label of the bar shows the current HP number, which can be
                      // negative after overkill.
-                     m_sdHP.value = (float)m_nHP / (float)m_nHP_MAX;
+                     m_sdHP.value = (float)m_nHP / m_nHP_MAX;
 
                      for(int i = 0; i < m_sdHP.transform.GetChildCount(); i++) {
                             Transform childTransform = m_sdHP.transform.GetChild(i);

@@ -83,7 +83,7 @@ public class Equipment_Ctrl : MonoBehaviour
         // The grid is disabled while the row is parented and re-enabled afterwards.
         m_Equipment_Scroll_Grid.SetActive(false);
 
-        Equipment_ScrollItem ScrollItem = Instantiate(m_Equipment_ScrollItem) as Equipment_ScrollItem;
+        Equipment_ScrollItem ScrollItem = Instantiate(m_Equipment_ScrollItem);
         ScrollItem.Initialize(nItemKind);
 
         ScrollItem.transform.parent = m_Equipment_Scroll_Grid.transform;
@@ -106,7 +106,7 @@ public class Equipment_Ctrl : MonoBehaviour
     {
         m_Equipment_Scroll_Grid.SetActive(false);
 
-        Equipment_ScrollItem ScrollItem = Instantiate(m_Equipment_ScrollItem) as Equipment_ScrollItem;
+        Equipment_ScrollItem ScrollItem = Instantiate(m_Equipment_ScrollItem);
         ScrollItem.Initialize_Split(Lang_ID);
 
         ScrollItem.transform.parent = m_Equipment_Scroll_Grid.transform;

@@ -70,7 +70,7 @@ public class FeverGem_Ctrl : MonoBehaviour
 		Gem_Object m_cGemTemp		= DataManager.m_lstGemObject[ m_nJewel_IDX ];
 
 		//생성
-		Gem_Object m_cGemObject		= (Gem_Object) Instantiate(m_cGemObject_Org);
+		Gem_Object m_cGemObject		= Instantiate(m_cGemObject_Org);
 		
 		//위치 확인
 		m_cGemObject.transform.parent = m_cGemGroup.transform;

@@ -210,7 +210,7 @@ public class Gem_Ctrl : MonoBehaviour {
 		if(DataManager.Jewel_Data.nJewel_Capacity_Cnt >= DataManager.Skill_Increase_Value.nCapacity_Max)
 			return;
 
-		Gem_Object jewelObject = (Gem_Object)Instantiate(m_cGemObject_Org);
+		Gem_Object jewelObject = Instantiate(m_cGemObject_Org);
 		jewelObject.transform.parent = m_objGemGroup.transform;
 
 		jewelObject.Initialize(nGemKind, 0);
@@ -227,7 +227,7 @@ public class Gem_Ctrl : MonoBehaviour {
 		// Copies the first three holes; an empty hole yields a gem of that hole's default kind
 		// with the hole's equipped level.
 		for(int i = 0 ; i < 3 ; i++) {
-			Gem_Object jewelObject = (Gem_Object)Instantiate(m_cGemObject_Org);
+			Gem_Object jewelObject = Instantiate(m_cGemObject_Org);
 			jewelObject.transform.parent = m_objGemGroup.transform;
 
 			Enum.GEM_KIND kind = m_arrGem_Hole[i].EQUIPED_KIND;
@@ -263,7 +263,7 @@ public class Gem_Ctrl : MonoBehaviour {
 			return;
 
 
-		Gem_Object jewelObject = (Gem_Object)Instantiate(m_cGemObject_Org);
+		Gem_Object jewelObject = Instantiate(m_cGemObject_Org);
 		jewelObject.transform.parent = m_objGemGroup.transform;
 
 		jewelObject.Initialize(nGemKind, 0);
@@ -326,7 +326,7 @@ public class Gem_Ctrl : MonoBehaviour {
 	void Init_GemObjects( ) {	
 
 		foreach(DataManager.JEWEL_OBJECT jewelObject in DataManager.Jewel_List.m_lstJewelObjects) {
-			Gem_Object gemObject = (Gem_Object)Instantiate(m_cGemObject_Org);
+			Gem_Object gemObject = Instantiate(m_cGemObject_Org);
 			gemObject.transform.parent = m_objGemGroup.transform;
 
 			gemObject.Initialize(

@@ -315,7 +315,7 @@ public class Hunt_Ctrl : MonoBehaviour {
 			int nIDX = Table_Data.m_lstHuntStage[DataManager.m_nHunt_StageNum].arrMonster_IDX[i];
 
 			if(nIDX > 0) {
-				Enemy_Object enemy_Object = (Enemy_Object)Instantiate(m_EnemyObject_Org);
+				Enemy_Object enemy_Object = Instantiate(m_EnemyObject_Org);
 				enemy_Object.transform.parent = m_EnemyObjects.transform;				//set parent
 
 				enemy_Object.Initialize(nIDX, false, monsterRange.nMin, monsterRange.nMax);

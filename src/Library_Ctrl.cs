@@ -296,7 +296,7 @@ public class Library_Ctrl : MonoBehaviour
 		if( 0 < iCntRest ) iCntScroll++;
 		for( int i = 0; i < iCntScroll; i++ )
 		{
-			Library_ScrollItem scroll = (Library_ScrollItem)Instantiate( m_Lib_Sword_ScrollItem );
+			Library_ScrollItem scroll = Instantiate( m_Lib_Sword_ScrollItem );
 			// The row index i is passed so the row can pick its own three entries out of the table
 			// by position.
 			scroll.Initialize( Enum.LIBRARY.SWORD, i );
@@ -329,7 +329,7 @@ public class Library_Ctrl : MonoBehaviour
 		if( 0 < iCntRest ) iCntScroll++;
 		for( int i = 0; i < iCntScroll; i++ )
 		{
-			Library_ScrollItem scroll = (Library_ScrollItem)Instantiate( m_Lib_Jewel_ScrollItem );
+			Library_ScrollItem scroll = Instantiate( m_Lib_Jewel_ScrollItem );
 			scroll.Initialize( Enum.LIBRARY.JEWEL, i );
 			scroll.transform.parent = m_Lib_Jewel_Scroll_Grid.transform;
 			scroll.transform.localPosition = new Vector3( scroll.transform.localPosition.x, scroll.transform.localPosition.y, 0.0f );
@@ -354,7 +354,7 @@ public class Library_Ctrl : MonoBehaviour
 		if( 0 < iCntRest ) iCntScroll++;
 		for( int i = 0; i < iCntScroll; i++ )
 		{
-			Library_ScrollItem scroll = (Library_ScrollItem)Instantiate( m_Lib_Monster_ScrollItem );
+			Library_ScrollItem scroll = Instantiate( m_Lib_Monster_ScrollItem );
 			scroll.Initialize( Enum.LIBRARY.MONSTER, i );
 			scroll.transform.parent = m_Lib_Monster_Scroll_Grid.transform;
 			scroll.transform.localPosition = new Vector3( scroll.transform.localPosition.x, scroll.transform.localPosition.y, 0.0f );

@@ -94,7 +94,7 @@ public class Quest_Ctrl : MonoBehaviour
         // One row per quest table entry; row index i is the quest index.
         for (int i = 0; i < Table_Data.m_lstQuest.Count; i++)
         {
-            Quest_ScrollItem ScrollItem = Instantiate(m_Quest_ScrollItem) as Quest_ScrollItem;
+            Quest_ScrollItem ScrollItem = Instantiate(m_Quest_ScrollItem);
             ScrollItem.Initialize(i);
 
             ScrollItem.transform.parent = m_Quest_Scroll_Grid.transform;

@@ -78,7 +78,7 @@ public class Reward_Ctrl : MonoBehaviour
 
     void Instantiate_ScrollItem(Enum.REWARD_ITEM nItemKind)
     {
-        Reward_ScrollItem ScrollItem = Instantiate(m_Reward_ScrollItem) as Reward_ScrollItem;
+        Reward_ScrollItem ScrollItem = Instantiate(m_Reward_ScrollItem);
         ScrollItem.Initialize(nItemKind);
 
         ScrollItem.transform.parent = m_Reward_Scroll_Grid.transform;
@@ -91,7 +91,7 @@ public class Reward_Ctrl : MonoBehaviour
 
     void Instantiate_SplitItem(string Lang_ID)
     {
-        Reward_ScrollItem ScrollItem = Instantiate(m_Reward_ScrollItem) as Reward_ScrollItem;
+        Reward_ScrollItem ScrollItem = Instantiate(m_Reward_ScrollItem);
         ScrollItem.Initialize_Split(Lang_ID);
 
         ScrollItem.transform.parent = m_Reward_Scroll_Grid.transform;

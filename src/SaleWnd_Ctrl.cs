@@ -123,8 +123,8 @@ public class SaleWnd_Ctrl : MonoBehaviour
             {
                 // Non-Korean prices are the won figures divided by 1000: 11000 shows as $11 and
                 // 5500 as $5.5.
-                float Org = (float)m_nPriceOrg / (float)1000;
-                float Sale = (float)m_nPriceSale / (float)1000;
+                float Org = (float)m_nPriceOrg / 1000;
+                float Sale = (float)m_nPriceSale / 1000;
                 m_lbSalePrice.text = string.Format("${0} ▶ ${1} ", Org, Sale);
             }
 

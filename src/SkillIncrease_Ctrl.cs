@@ -119,7 +119,7 @@ public class SkillIncrease_Ctrl : MonoBehaviour
 
     void Instantiate_ScrollItem(Enum.INCREASE_ITEM nItemKind, Enum.POINT nPriceKind)
     {
-        IncreaseSkill_ScrollItem NewObj = GameObject.Instantiate(m_Skill_ScrollItem) as IncreaseSkill_ScrollItem;
+        IncreaseSkill_ScrollItem NewObj = GameObject.Instantiate(m_Skill_ScrollItem);
         // Initialize runs before the object is parented to the grid.
         NewObj.Initialize(nItemKind, nPriceKind, Evt_Update_ScrollItem);
         NewObj.transform.parent = m_Skill_Scroll_Grid.transform;
@@ -133,7 +133,7 @@ public class SkillIncrease_Ctrl : MonoBehaviour
     }
     void Instantiate_SplitItem(string Lang_ID)
     {
-        IncreaseSkill_ScrollItem NewObj = GameObject.Instantiate(m_Skill_ScrollItem) as IncreaseSkill_ScrollItem;
+        IncreaseSkill_ScrollItem NewObj = GameObject.Instantiate(m_Skill_ScrollItem);
         NewObj.Initialize_Split(Lang_ID);
         NewObj.transform.parent = m_Skill_Scroll_Grid.transform;
         NewObj.transform.localPosition = new Vector3(NewObj.transform.localPosition.x, NewObj.transform.localPosition.y, 0);

@@ -179,7 +179,7 @@ public class StageSelcte_Wnd : MonoBehaviour
 
 		for (int i = 0; i < nMaxLoopCount; i++) 
 		{
-			Hunt_ScrollItem cObj 	= (Hunt_ScrollItem)Instantiate (m_Hunt_ScrollItem);
+			Hunt_ScrollItem cObj 	= Instantiate (m_Hunt_ScrollItem);
 			// Items start at stage indexes 0, 4, 8 and so on, and each also gets the total stage
 			// count.
 			cObj.Initialize (i * 4, nTotalStage);
@@ -201,7 +201,7 @@ public class StageSelcte_Wnd : MonoBehaviour
 		// The boss list always has five items, indexed 0 to 4.
 		for (int i = 0; i < 5; i++) 
 		{
-			Boss_ScrollItem cObj 		= (Boss_ScrollItem)Instantiate (m_Boss_ScrollItem);
+			Boss_ScrollItem cObj 		= Instantiate (m_Boss_ScrollItem);
 			cObj.Initialize (i);
 
 			cObj.transform.parent 		= m_Boss_Scroll_Grid.transform;

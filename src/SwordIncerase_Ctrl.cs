@@ -107,7 +107,7 @@ public class SwordIncerase_Ctrl : MonoBehaviour
 
     void Instantiate_ScrollItem(Enum.INCREASE_ITEM nItemKind, Enum.POINT nPriceKind)
     {
-        IncreaseSword_ScrollItem NewObj = GameObject.Instantiate(m_Increase_ScrollItem) as IncreaseSword_ScrollItem;
+        IncreaseSword_ScrollItem NewObj = GameObject.Instantiate(m_Increase_ScrollItem);
         NewObj.Initialize(nItemKind, nPriceKind, Evt_Update_ScrollItem);
         NewObj.transform.parent = m_Increase_Scroll_Grid.transform;
         // X and Y are kept and Z becomes 0, applied after the parent change.
@@ -118,7 +118,7 @@ public class SwordIncerase_Ctrl : MonoBehaviour
     }
     void Instantiate_SplitItem(string Lang_ID)
     {
-        IncreaseSword_ScrollItem NewObj = GameObject.Instantiate(m_Increase_ScrollItem) as IncreaseSword_ScrollItem;
+        IncreaseSword_ScrollItem NewObj = GameObject.Instantiate(m_Increase_ScrollItem);
         NewObj.Initialize_Split(Lang_ID);
         NewObj.transform.parent = m_Increase_Scroll_Grid.transform;
         NewObj.transform.localPosition = new Vector3(NewObj.transform.localPosition.x, NewObj.transform.localPosition.y, 0);

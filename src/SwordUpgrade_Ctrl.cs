@@ -350,7 +350,7 @@ public class SwordUpgrade_Ctrl : MonoBehaviour {
 		// start at 1.
 		for (int nIdx = 0; nIdx < DataManager.Sword_Data.nSword_IDX; nIdx++) 
 		{
-			GameObject objSword = (GameObject)GameObject.Instantiate (m_objBack_Sword_Org);
+			GameObject objSword = GameObject.Instantiate (m_objBack_Sword_Org);
 			objSword.name = "BACK_SWORD_LV_" + (nIdx + 1);
 			
 			objSword.GetComponent<SpriteRenderer> ().sprite = Resources.Load ("Image/Game/PVP/SWORD/" + (nIdx + 1), typeof(Sprite)) as Sprite;
@@ -378,7 +378,7 @@ public class SwordUpgrade_Ctrl : MonoBehaviour {
 		
 		int nIdx = DataManager.Sword_Data.nSword_IDX-1;
 
-		GameObject objSword = (GameObject)GameObject.Instantiate (m_objBack_Sword_Org);
+		GameObject objSword = GameObject.Instantiate (m_objBack_Sword_Org);
 		objSword.name = "BACK_SWORD_LV_" + (nIdx + 1);
 
 		objSword.GetComponent<SpriteRenderer> ().sprite = Resources.Load ("Image/Game/PVP/SWORD/" + (nIdx + 1), typeof(Sprite)) as Sprite;

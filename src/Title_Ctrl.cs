@@ -81,7 +81,7 @@ public class Title_Ctrl : MonoBehaviour {
 	{
 		// Interval is TIME_MAX divided by level, e.g. level 30 gives 0.05 s per sword; a level of
 		// 0 would make this a division by zero.
-		InvokeRepeating ("Invoke_Create_Sword", 1.2f, TIME_MAX/(float)m_nSwordLV);
+		InvokeRepeating ("Invoke_Create_Sword", 1.2f, TIME_MAX/m_nSwordLV);
 	}
 
 	void Set_Enemy()
@@ -112,14 +112,14 @@ public class Title_Ctrl : MonoBehaviour {
 			m_spEnemy.sortingOrder = 10 - nLine;
 			m_spEnemy.sprite = Resources.Load<Sprite> ("Image/Game/HUNT/ENEMY/" + nNum);
 
-			GameObject objEnemy = (GameObject)GameObject.Instantiate (m_objEnemyOrg);
+			GameObject objEnemy = GameObject.Instantiate (m_objEnemyOrg);
 			objEnemy.transform.parent = m_objEnemyObjects.transform;
 
 			int nSpeed = UnityEngine.Random.RandomRange (2, 6);
-			objEnemy.GetComponent<Animator> ().speed = (float)nSpeed / 10.0f;
+			objEnemy.GetComponent<Animator> ().speed = nSpeed / 10.0f;
 
 			int nPosX = UnityEngine.Random.RandomRange (-20, 20);
-			float fPosX = (float)nPosX / 10.0f;
+			float fPosX = nPosX / 10.0f;
 
 			switch(nLine)
 			{
@@ -160,10 +160,10 @@ public class Title_Ctrl : MonoBehaviour {
 
 		Load_Image (nLine, m_nIDX);
 
-		GameObject objSword = (GameObject)GameObject.Instantiate (m_objSword_Org);
+		GameObject objSword = GameObject.Instantiate (m_objSword_Org);
 		objSword.transform.parent = m_objSwordObjects.transform;
 		objSword.transform.localScale = new Vector3 (SIZE, SIZE, SIZE);
-		objSword.transform.localPosition = new Vector3 (0.0f, POS+((float)nLine*POS_OFFSET), 0.0f);
+		objSword.transform.localPosition = new Vector3 (0.0f, POS+(nLine*POS_OFFSET), 0.0f);
 		objSword.transform.RotateAround (m_objSwordObjects.transform.localPosition, new Vector3(0f, 0.0f, 1.0f), Get_Angle(nLine,nNum));
 		objSword.name = "SWORD_LV_" + (m_nIDX+1);
 		objSword.SetActive (true);
