@@ -508,9 +508,7 @@ public static partial class DataManager{
 		// 25, and totals of 100 or more always crit.
 		float fCritical = Sword_Value.fSword_Critical_Rate + Gem_Bonus.fCritical_per + Sword_Increase_Value.fCriticalRate + Sword_Increase_Value.fExtra_CriticalRate + Equipment_Value.fCriticalRate + Equipment_Value.fExtra_CriticalRate;
 	
-		float fCal = Random.Range(0.0f, 100.0f);
-		
-		if(fCal < fCritical){
+		if(Random.Range(0.0f, 100.0f) < fCritical){
 			return true;
 		}
 		
@@ -654,9 +652,7 @@ public static partial class DataManager{
 			return false;
 		}
 		
-		int nRate = nExp;
-		
-		Sword_Data.nSword_EXP += nRate;
+		Sword_Data.nSword_EXP += nExp;
 		
 		// 경험치가 다 찼다면 업그레이드 된 만큼 진행하고 레벨업 알림 출력
 		if(Sword_Data.nSword_IDX < Table_Data.m_lstSWORD_LEVEL.Count && Sword_Data.nSword_EXP > Sword_Value.nSword_Exp_Next){

@@ -223,8 +223,7 @@ public class Enemy_Object : MonoBehaviour {
               {
                      // The upper bound of the integer Random range is exclusive, so +1 makes
                      // nImageMax selectable.
-                     int nTmp = Random.RandomRange(m_nImageNumMin, m_nImageNumMax + 1);
-                     m_strImage = nTmp.ToString();
+                     m_strImage = Random.RandomRange(m_nImageNumMin, m_nImageNumMax + 1).ToString();
                      m_spEnemy.sprite = Resources.Load<Sprite>("Image/Game/HUNT/ENEMY/" + m_strImage);
               }
 

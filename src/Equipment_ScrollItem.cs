@@ -123,8 +123,7 @@ public class Equipment_ScrollItem : MonoBehaviour
             // The int overload of Random.Range excludes the upper bound. With 3 candidates the
             // index is 0, 1 or 2. The button is disabled once every slot is maxed, so from the
             // button the list has at least one entry.
-            int nRandMax = (int)UnityEngine.Random.Range(0, arrEquipment.Count);
-            var Purchase_Item = arrEquipment[nRandMax];
+            var Purchase_Item = arrEquipment[UnityEngine.Random.Range(0, arrEquipment.Count)];
 
             // The level is raised before the points are taken and before the controller and
             // Set_Equipment_Value run, so both of those see the new level.

@@ -378,9 +378,7 @@ public class Hunt_Ctrl : MonoBehaviour {
 				Vector3 EnemyEndPos = m_EnemyObjects.transform.GetChild(nTarget_Rand).transform.localPosition;
 				EnemyEndPos.y += 1;
 
-				float tan = AngleBetweenVector2(EnemyStartPos, EnemyEndPos);
-
-				m_cAttack_Ctrl.Req_Attack_Auto(EnemyStartPos, tan);
+				m_cAttack_Ctrl.Req_Attack_Auto(EnemyStartPos, AngleBetweenVector2(EnemyStartPos, EnemyEndPos));
 			}
 		}
 	}

@@ -34,8 +34,7 @@ public class PVP_Ctrl : MonoBehaviour
         // speed.
         foreach (Animator Ani in m_arrCloudAni)
         {
-            int nValue = Random.RandomRange(5, 8);
-            Ani.speed = (float)nValue / 10;
+            Ani.speed = (float)Random.RandomRange(5, 8) / 10;
         }
 
         // Stays inactive until Req_Activate_Ctrl, which also places the fighters.

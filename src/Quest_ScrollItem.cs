@@ -89,9 +89,8 @@ public class Quest_ScrollItem : MonoBehaviour
 		if(DataManager.Quest_List.m_arrQuestValue[m_nIDX] >= Table_Data.m_lstQuest [m_nIDX].ClearValue)
 		{
 			int nMultiplier = DataManager.Quest_List.m_arrQuestValue[m_nIDX] / Table_Data.m_lstQuest [m_nIDX].ClearValue;
-			int nShiningPoint = Table_Data.m_lstQuest [m_nIDX].GemPoint * nMultiplier;
 
-			return nShiningPoint;
+			return Table_Data.m_lstQuest [m_nIDX].GemPoint * nMultiplier;
 		}
 
 		return 0;

@@ -288,8 +288,7 @@ public class Reward_ScrollItem : MonoBehaviour {
 		if (Check_Already_GetReward ())
 			return;
 
-		string str			= m_nReward_Item.ToString ();
-		AddOnDataManager.GET_REWARD.m_lstGetReward.Add (str);
+		AddOnDataManager.GET_REWARD.m_lstGetReward.Add (m_nReward_Item.ToString ());
 		Update_Value ();
 
 		Get_Reward();

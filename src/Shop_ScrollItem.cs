@@ -323,8 +323,7 @@ public class Shop_ScrollItem : MonoBehaviour
 		if( AddOnDataManager.nLANGUAGE == SystemLanguage.Korean ) m_lb_Price.text	= string.Format( "￦{0:#,###}", m_nPrice );
 		else
 		{
-			float i = (float)m_nPrice / 1000.0f;
-			m_lb_Price.text	= string.Format( "${0}", i );
+			m_lb_Price.text	= string.Format( "${0}", (float)m_nPrice / 1000.0f );
 		}
 
 		// Both updaters run; each returns early for the item kinds it does not handle, so only one
@@ -456,8 +455,7 @@ public class Shop_ScrollItem : MonoBehaviour
 			if( AddOnDataManager.nLANGUAGE == SystemLanguage.Korean ) m_lb_Price.text	= string.Format( "￦{0:#,###}", m_nPrice );
 			else
 			{
-				float i = (float)m_nPrice / 1000.0f;
-				m_lb_Price.text	= string.Format( "${0}", i );
+				m_lb_Price.text	= string.Format( "${0}", (float)m_nPrice / 1000.0f );
 			}
 		}
 		else m_lb_Price.text = Get_RestTime();
