@@ -142,8 +142,8 @@ public class Boss_Ctrl_1 : MonoBehaviour {
         // Stops further throws once the stage is cleared.
         CancelInvoke();
 
-        DataManager.Update_GoldPoint(Table_Data.m_lstBossStage[0].nGold);
-        DataManager.Update_AbrasivePoint(Table_Data.m_lstBossStage[0].nAbresive);
+        DataManager.Update_GoldPoint(Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_1].nGold);
+        DataManager.Update_AbrasivePoint(Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_1].nAbresive);
 
         DataManager.ReaderBoard.Readerboard_Boss++;
 
@@ -151,7 +151,7 @@ public class Boss_Ctrl_1 : MonoBehaviour {
         if (DataManager.UnLock.BossIDX < 1)
             DataManager.UnLock.BossIDX = 1;
 
-        m_cBossGUI_Ctrl.Req_Stage_Over(Table_Data.m_lstBossStage[0].nGold,Table_Data.m_lstBossStage[0].nAbresive,0,true);
+        m_cBossGUI_Ctrl.Req_Stage_Over(Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_1].nGold,Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_1].nAbresive,(int)Enum.BOSS_IDX.BOSS_1,true);
 
         DataManager.Update_GUI();
     }
@@ -160,7 +160,7 @@ public class Boss_Ctrl_1 : MonoBehaviour {
     {
         CancelInvoke();
 
-        m_cBossGUI_Ctrl.Req_Stage_Over(0, 0, 0, false);
+        m_cBossGUI_Ctrl.Req_Stage_Over(0, 0, (int)Enum.BOSS_IDX.BOSS_1, false);
 
         DataManager.Update_GUI();
     }

@@ -195,10 +195,10 @@ public class Boss_Ctrl_3 : MonoBehaviour
 		CancelInvoke();
 
 		//보스 보상
-		DataManager.Update_GoldPoint( Table_Data.m_lstBossStage[2].nGold );
+		DataManager.Update_GoldPoint( Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_3].nGold );
 		// Stage data index 2 belongs to this boss; the same index 2 is passed to the GUI as the
 		// stage number.
-		DataManager.Update_AbrasivePoint( Table_Data.m_lstBossStage[2].nAbresive );
+		DataManager.Update_AbrasivePoint( Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_3].nAbresive );
 		
 		//보스 카운트 증가
 		DataManager.ReaderBoard.Readerboard_Boss++;
@@ -208,7 +208,7 @@ public class Boss_Ctrl_3 : MonoBehaviour
 			DataManager.UnLock.BossIDX = 3;
 
 		//보스 스테이지 끝.
-		m_cBossGUI_Ctrl.Req_Stage_Over( Table_Data.m_lstBossStage[2].nGold, Table_Data.m_lstBossStage[2].nAbresive, 2, true );
+		m_cBossGUI_Ctrl.Req_Stage_Over( Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_3].nGold, Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_3].nAbresive, (int)Enum.BOSS_IDX.BOSS_3, true );
 		
 		//GUI 갱신
 		DataManager.Update_GUI();
@@ -222,7 +222,7 @@ public class Boss_Ctrl_3 : MonoBehaviour
 		CancelInvoke();
 
 		//보스 스테이지 끝.
-		m_cBossGUI_Ctrl.Req_Stage_Over( 0, 0, 2, false );
+		m_cBossGUI_Ctrl.Req_Stage_Over( 0, 0, (int)Enum.BOSS_IDX.BOSS_3, false );
 		
 		//GUI 갱신
 		DataManager.Update_GUI();

@@ -206,9 +206,9 @@ public class Boss_Ctrl_4 : MonoBehaviour
 	void Stage_Clear()
 	{
 		//보스 보상
-		DataManager.Update_GoldPoint( Table_Data.m_lstBossStage[3].nGold );
+		DataManager.Update_GoldPoint( Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_4].nGold );
 		// Index 3 and unlock level 4 belong to this boss; the GUI receives stage number 3.
-		DataManager.Update_AbrasivePoint( Table_Data.m_lstBossStage[3].nAbresive );
+		DataManager.Update_AbrasivePoint( Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_4].nAbresive );
 		
 		//보스 카운트 증가
 		DataManager.ReaderBoard.Readerboard_Boss++;
@@ -218,7 +218,7 @@ public class Boss_Ctrl_4 : MonoBehaviour
 			DataManager.UnLock.BossIDX = 4;
 
 		//보스 스테이지 끝.
-		m_cBossGUI_Ctrl.Req_Stage_Over( Table_Data.m_lstBossStage[3].nGold, Table_Data.m_lstBossStage[3].nAbresive, 3, true );
+		m_cBossGUI_Ctrl.Req_Stage_Over( Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_4].nGold, Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_4].nAbresive, (int)Enum.BOSS_IDX.BOSS_4, true );
 		
 		//GUI 갱신
 		DataManager.Update_GUI();
@@ -230,7 +230,7 @@ public class Boss_Ctrl_4 : MonoBehaviour
 		CancelInvoke();
 		
 		//보스 스테이지 끝.
-		m_cBossGUI_Ctrl.Req_Stage_Over( 0, 0, 3, false );
+		m_cBossGUI_Ctrl.Req_Stage_Over( 0, 0, (int)Enum.BOSS_IDX.BOSS_4, false );
 		
 		//GUI 갱신
 		DataManager.Update_GUI();

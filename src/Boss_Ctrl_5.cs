@@ -193,16 +193,16 @@ public class Boss_Ctrl_5 : MonoBehaviour {
 	void Stage_Clear()
 	{
 		//보스 보상
-		DataManager.Update_GoldPoint( Table_Data.m_lstBossStage[4].nGold );
+		DataManager.Update_GoldPoint( Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_5].nGold );
 		// Index 4 is this boss's stage data. Unlike the other bosses, no BossIDX unlock happens
 		// here.
-		DataManager.Update_AbrasivePoint( Table_Data.m_lstBossStage[4].nAbresive );
+		DataManager.Update_AbrasivePoint( Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_5].nAbresive );
 		
 		//보스 카운트 증가
 		DataManager.ReaderBoard.Readerboard_Boss++;
 		
 		//보스 스테이지 끝.
-		m_cBossGUI_Ctrl.Req_Stage_Over( Table_Data.m_lstBossStage[4].nGold, Table_Data.m_lstBossStage[4].nAbresive, 4, true );
+		m_cBossGUI_Ctrl.Req_Stage_Over( Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_5].nGold, Table_Data.m_lstBossStage[(int)Enum.BOSS_IDX.BOSS_5].nAbresive, (int)Enum.BOSS_IDX.BOSS_5, true );
 		
 		//GUI 갱신
 		DataManager.Update_GUI();
@@ -214,7 +214,7 @@ public class Boss_Ctrl_5 : MonoBehaviour {
 		CancelInvoke();
 		
 		//보스 스테이지 끝.
-		m_cBossGUI_Ctrl.Req_Stage_Over( 0, 0, 4, false );
+		m_cBossGUI_Ctrl.Req_Stage_Over( 0, 0, (int)Enum.BOSS_IDX.BOSS_5, false );
 		
 		//GUI 갱신
 		DataManager.Update_GUI();

@@ -86,7 +86,7 @@ public class GUI_Update_Ctrl : MonoBehaviour {
             {
                 // During fever the gauge shows the remaining fever time against 15 seconds;
                 // outside fever it shows the fever points against 700.
-                m_sdSword_Fever.value = (float)DataManager.m_fFeverTime / 15.0f;
+                m_sdSword_Fever.value = DataManager.m_fFeverTime / DataManager.FEVER_TIME;
                 // Swaps colours every 0.1 seconds at most, so the flash rate does not depend on
                 // frame rate.
                 if (Time.time - m_fFlashTime > 0.1f)
@@ -115,7 +115,7 @@ public class GUI_Update_Ctrl : MonoBehaviour {
             {
                 // Reset so the first frame of the next fever flashes at once.
                 m_fFlashTime = 0.0f;
-                m_sdSword_Fever.value = DataManager.Sword_Data.fSword_Fever / 700.0f;
+                m_sdSword_Fever.value = DataManager.Sword_Data.fSword_Fever / DataManager.FEVER_MAX;
 
                 if(m_texFeverBack.color != Color.white)
                 {

@@ -329,13 +329,13 @@ public class Hunt_Ctrl : MonoBehaviour {
 
 		// Roll 1 to 100; 10 or less (10%) spawns two fragments.
 		int nRand = Random.Range(1, 101);		//최대 2개, 10% 확률
-		if(nRand <= 10) {
+		if(nRand <= DataManager.FIELD_ABRASIVE_RATE) {
 
 			//Create Abrasive
 			Destroy_Abrasive( );
 
-			for(int i = 0 ; i < 2 ; i++) {
-				Enemy_Object enemy_Object = (Enemy_Object)Instantiate(m_EnemyObject_Org);
+			for(int i = 0 ; i < DataManager.FIELD_ABRASIVE_CNT ; i++) {
+				Enemy_Object enemy_Object = Instantiate(m_EnemyObject_Org);
 				enemy_Object.transform.parent = m_EnemyObjects.transform;				//set parent
 
 				enemy_Object.Initialize(0, true, 0, 0);
@@ -419,7 +419,7 @@ public class Hunt_Ctrl : MonoBehaviour {
 		Combo_Attack( );
 
 		//콤보
-		Invoke("Invoke_Combo_Attack", 0.28f);
+		Invoke("Invoke_Combo_Attack", DataManager.COMBO_ATTACK_DELAY);
 	}
 
 	void Invoke_Next_StageEnd( ) {

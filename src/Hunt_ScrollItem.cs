@@ -26,7 +26,7 @@ public class Hunt_ScrollItem : MonoBehaviour
     {
         for (int a = 0; a < m_arrBtnStage.Length; a++)
         {
-            int nStage = (10 * (nStartIDX + a)) - 1;
+            int nStage = (DataManager.HUNT_STAGE_UNIT * (nStartIDX + a)) - 1;
 
             if (nStage < 0)
                 nStage = 0;

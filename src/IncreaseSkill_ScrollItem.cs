@@ -295,7 +295,7 @@ public class IncreaseSkill_ScrollItem : MonoBehaviour
     {
         // Shown reward is 10000 plus 1000 for each bonus step. For example, nAbrasive_AD_Bonus = 3
         // shows 13000.
-        m_lb_Title.text = Language_Data.Req_Insert_Numver(Language_Data.Req_Get_Language_GUI("ID_GET_GOLD_AD"), (10000 + (1000 * DataManager.Cool_Time.nAbrasive_AD_Bonus)).ToString());
+        m_lb_Title.text = Language_Data.Req_Insert_Numver(Language_Data.Req_Get_Language_GUI("ID_GET_GOLD_AD"), (DataManager.GET_GOLDBONUS + (DataManager.GET_GOLDBONUS_RATE * DataManager.Cool_Time.nAbrasive_AD_Bonus)).ToString());
         m_lb_Script.text = Language_Data.Req_Insert_Numver(Language_Data.Req_Get_Language_GUI("ID_GET_GOLD_AD_SCRIPT"), "1000");
 
         m_texAD_Icon.gameObject.SetActive(true);

@@ -290,8 +290,8 @@ public class Library_Ctrl : MonoBehaviour
 		int iCntSword = Table_Data.m_lstSWORD_LEVEL.Count;
 		// Each row holds up to three entries, so the count is rounded up: 7 swords give 7/3 = 2
 		// rows plus 1 for the remainder, 3 rows. An empty table gives no rows.
-		int iCntScroll = iCntSword / 3;
-		int iCntRest = iCntSword % 3;
+		int iCntScroll = iCntSword / Library_ScrollItem.BTN_WIDTH_CNT;
+		int iCntRest = iCntSword % Library_ScrollItem.BTN_WIDTH_CNT;
 
 		if( 0 < iCntRest ) iCntScroll++;
 		for( int i = 0; i < iCntScroll; i++ )
@@ -323,8 +323,8 @@ public class Library_Ctrl : MonoBehaviour
 		// The jewel count is multiplied by three before dividing, so the remainder is always zero
 		// and there is exactly one row per jewel table entry: 5 entries give 15/3 = 5 rows.
 		int iCntJewel = Table_Data.m_lstJEWEL_Damage.Count * 3;
-		int iCntScroll = iCntJewel / 3;
-		int iCntRest = iCntJewel % 3;
+		int iCntScroll = iCntJewel / Library_ScrollItem.BTN_WIDTH_CNT;
+		int iCntRest = iCntJewel % Library_ScrollItem.BTN_WIDTH_CNT;
 
 		if( 0 < iCntRest ) iCntScroll++;
 		for( int i = 0; i < iCntScroll; i++ )
@@ -348,8 +348,8 @@ public class Library_Ctrl : MonoBehaviour
 		m_Lib_Monster_Scroll_Grid.SetActive( true );
 
 		int iCntMonster = Table_Data.m_lstMonster.Count;
-		int iCntScroll = iCntMonster / 3;
-		int iCntRest = iCntMonster % 3;
+		int iCntScroll = iCntMonster / Library_ScrollItem.BTN_WIDTH_CNT;
+		int iCntRest = iCntMonster % Library_ScrollItem.BTN_WIDTH_CNT;
 
 		if( 0 < iCntRest ) iCntScroll++;
 		for( int i = 0; i < iCntScroll; i++ )

@@ -204,9 +204,8 @@ public class MainGUI_Ctrl : MonoBehaviour
 
 		// SNS Share Window
 		m_LbSNS_Share_Msg.text	= Language_Data.Req_Get_Language_GUI("ID_SNS_SHARE_BONUS");
-		// This +100 is the same amount that Evt_Btn_SNS_Link_OK grants, so the two values must
-		// change together.
-		m_LbSNS_Bonus.text		= "+" + 100.ToString();
+		// The same bonus that Evt_Btn_SNS_Link_OK grants.
+		m_LbSNS_Bonus.text		= "+" + DataManager.SNS_SHARE_BONUS.ToString();
 		m_LbBtnSNS_OK.text		= Language_Data.Req_Get_Language_GUI("ID_WND_BTN_OK");
 		m_LbBtnSNS_No.text		= Language_Data.Req_Get_Language_GUI("ID_WND_BTN_NO");
 	}
@@ -633,7 +632,7 @@ public class MainGUI_Ctrl : MonoBehaviour
 	{
 		// Give Bonus
 		AddOnDataManager.bSNS_SHARE = true;
-		DataManager.Update_AbrasivePoint(100);
+		DataManager.Update_AbrasivePoint(DataManager.SNS_SHARE_BONUS);
 
 		// SNS Button OFF
 		m_objSNS_BONUS_Btn.SetActive(false);

@@ -169,10 +169,10 @@ public class StageSelcte_Wnd : MonoBehaviour
 
 		// The table count divided by 10 gives the stage count. Each scroll item holds 4 stages,
 		// rounded up: 50 rows give 5 stages, which need 2 items.
-		int nTotalStage = Table_Data.m_lstHuntStage.Count / 10;
+		int nTotalStage = Table_Data.m_lstHuntStage.Count / DataManager.HUNT_STAGE_UNIT;
 
-		int nMaxLoopCount 	= (int) nTotalStage/ 4;
-		int nResult 		= (int) nTotalStage % 4;
+		int nMaxLoopCount 	= nTotalStage/ Hunt_ScrollItem.BTN_WIDTH_CNT;
+		int nResult 		= nTotalStage % Hunt_ScrollItem.BTN_WIDTH_CNT;
 
 		if (nResult > 0)
 			nMaxLoopCount++;
@@ -182,7 +182,7 @@ public class StageSelcte_Wnd : MonoBehaviour
 			Hunt_ScrollItem cObj 	= Instantiate (m_Hunt_ScrollItem);
 			// Items start at stage indexes 0, 4, 8 and so on, and each also gets the total stage
 			// count.
-			cObj.Initialize (i * 4, nTotalStage);
+			cObj.Initialize (i * Hunt_ScrollItem.BTN_WIDTH_CNT, nTotalStage);
 
 			cObj.transform.parent 		= m_Hunt_Scroll_Grid.transform;
 			cObj.transform.localPosition = new Vector3 (cObj.transform.localPosition.x, cObj.transform.localPosition.y, 0);
@@ -199,7 +199,7 @@ public class StageSelcte_Wnd : MonoBehaviour
 		m_Boss_Scroll_Grid.SetActive (true);
 
 		// The boss list always has five items, indexed 0 to 4.
-		for (int i = 0; i < 5; i++) 
+		for (int i = 0; i < DataManager.BOSS_STAGE_CNT; i++) 
 		{
 			Boss_ScrollItem cObj 		= Instantiate (m_Boss_ScrollItem);
 			cObj.Initialize (i);

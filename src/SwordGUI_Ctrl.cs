@@ -75,7 +75,7 @@ public class SwordGUI_Ctrl : MonoBehaviour
 
         // Only sword levels 10 to 12 trigger it; outside that range the flag is left unset, so a
         // later call can still show it.
-        if (DataManager.Sword_Value.nLevel >= 10 && DataManager.Sword_Value.nLevel < 13)
+        if (DataManager.Sword_Value.nLevel >= DataManager.REVIEW_LEVEL && DataManager.Sword_Value.nLevel < 13)
         {
             AddOnDataManager.bREVIEW = true;
             m_objReviewWnd.SetActive(true);

@@ -88,8 +88,8 @@ public class TutorialWnd_Ctrl : MonoBehaviour
 #region FUNCTIONS
 	void	Give_First_Reward		()
 	{
-		DataManager.Update_GoldPoint			(1000000);
-		DataManager.Update_AbrasivePoint		(500);
+		DataManager.Update_GoldPoint			(DataManager.REWARD_GOLD_FIRST);
+		DataManager.Update_AbrasivePoint		(DataManager.REWARD_ABRASIVE_FIRST);
 		
 		EffectManager.instance.Req_Create_Effect_POS		(EffectManager.EFFECT.GOLD_EXPLO,	new Vector3 (0.0f, 0.0f, 0.0f));
 		EffectManager.instance.Req_Create_Effect_POS		(EffectManager.EFFECT.ABRA_EXPLO,	new Vector3 (0.0f, 0.0f, 0.0f));
